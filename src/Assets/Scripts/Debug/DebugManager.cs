@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class DebugManager : MonoBehaviour
+{
+
+	void Start ()
+	{
+	
+	}
+
+	void Update ()
+	{
+
+	}
+}

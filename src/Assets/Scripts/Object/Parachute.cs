@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// パラシュートクラス
+/// </summary>
+public class Parachute : MonoBehaviour {
+
+}
