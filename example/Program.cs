@@ -1,0 +1,19 @@
+// The start: loads "Title" and plays the game from commands typed on standard input, one a line.
+using System;
+using UnityEngine;
+
+static class Program
+{
+    static void Main(string[] args)
+    {
+        Console.OutputEncoding = System.Text.Encoding.UTF8;
+        Host.Start();
+        Host.PrintTexts();
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            Engine.Print("> " + line.Trim());
+            if (!Host.Run(line)) break;
+        }
+    }
+}
