@@ -127,6 +127,8 @@ public static class Host
         Camera cam = Camera.main;
         foreach (GameObject go in Engine.Live().Where(g => g.activeInHierarchy))
         {
+            Vector3 scale = go.transform.lossyScale;
+            if (scale.x == 0 || scale.y == 0) continue;
             string d = Describe(go);
             if (d == "") continue;
             Vector3 s = cam != null ? cam.WorldToScreenPoint(go.transform.position) : go.transform.position;

@@ -10,7 +10,7 @@ public class GameCenterManagerCustom
         ENDLESS
     }
 
-    public static readonly GameCenterManagerCustom instance = new GameCenterManagerCustom();
+    public static GameCenterManagerCustom instance = new GameCenterManagerCustom();
 
     bool connected;
     readonly Dictionary<int, int> best = new Dictionary<int, int>();
