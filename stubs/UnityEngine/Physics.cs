@@ -274,8 +274,16 @@ namespace UnityEngine
         }
 
         // ---- convex polygons in x/y ----
+        static float Area(Vector2[] poly)
+        {
+            float a = 0f;
+            for (int i = 0; i < poly.Length; i++) { Vector2 p = poly[i], q = poly[(i + 1) % poly.Length]; a += p.x * q.y - q.x * p.y; }
+            return Mathf.Abs(a) / 2f;
+        }
+
         internal static bool Contains(Vector2[] poly, Vector2 p)
         {
+            if (Area(poly) < 1e-6f) return false;
             bool? side = null;
             for (int i = 0; i < poly.Length; i++)
             {
@@ -292,6 +300,7 @@ namespace UnityEngine
         internal static bool Overlap(Vector2[] a, Vector2[] b, out Vector2 push)
         {
             push = Vector2.zero;
+            if (Area(a) < 1e-6f || Area(b) < 1e-6f) return false;
             float best = float.MaxValue;
             Vector2 axisBest = Vector2.zero;
             foreach (Vector2[] poly in new[] { a, b })

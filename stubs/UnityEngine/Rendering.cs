@@ -79,6 +79,10 @@ namespace UnityEngine
         {
             Engine.Print("[sound] " + (c != null ? c.name : name));
         }
-        public void Stop() { startedAt = -1f; }
+        public void Stop()
+        {
+            if (isPlaying) Engine.Print("[sound] " + name + " stopped");
+            startedAt = -1f;
+        }
     }
 }
