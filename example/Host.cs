@@ -10,6 +10,7 @@ using UnityEngine;
 public static class Host
 {
     static readonly Dictionary<int, string> shownTexts = new Dictionary<int, string>();
+    static readonly Dictionary<tk2dBaseSprite, string> watched = new Dictionary<tk2dBaseSprite, string>();
     static readonly CultureInfo inv = CultureInfo.InvariantCulture;
 
     /// <summary>Registers the four scenes and loads the first one.</summary>
@@ -17,6 +18,7 @@ public static class Host
     {
         Engine.Reset();
         shownTexts.Clear();
+        watched.Clear();
         Engine.RegisterLevel("Title", TitleScene.Build);
         Engine.RegisterLevel("CharaSelect", CharaSelectScene.Build);
         Engine.RegisterLevel("StageSelect", StageSelectScene.Build);
@@ -27,8 +29,21 @@ public static class Host
 
     public static void Frames(int n)
     {
-        for (int i = 0; i < n && !Engine.quitRequested; i++) Engine.Step();
+        for (int i = 0; i < n && !Engine.quitRequested; i++)
+        {
+            Engine.Step();
+            foreach (tk2dBaseSprite s in watched.Keys.ToList())
+            {
+                if (s == null) { watched.Remove(s); continue; }
+                string now = s.gameObject.activeInHierarchy ? s.CurrentSprite.name : "";
+                if (now != watched[s] && now != "") Engine.Print("[sprite] " + s.name + ": " + now);
+                watched[s] = now;
+            }
+        }
     }
+
+    /// <summary>A sprite whose frames a player reads, like the countdown: each change is printed as it happens.</summary>
+    public static void Watch(tk2dBaseSprite sprite) { watched[sprite] = ""; }
 
     /// <summary>Runs one typed command; false when the program should end.</summary>
     public static bool Run(string line)

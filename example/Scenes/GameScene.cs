@@ -1,15 +1,372 @@
+// Builds "GameScene" from the game's classes: the course (MapManager with the map parts from Resources), the runner
+// (Player) and the rival, touch, chalk drawing and its gauge, the HUD, the stage banner and countdown, the clear and
+// game-over messages, the result, the pause and the tutorial overlay. The map parts are blank but for the floor of
+// the start and goal parts and the goal itself, which the game's code needs; `place` puts pickups and hazards.
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 static class GameScene
 {
-    public static readonly List<string> Placeables = new List<string>();
+    const float PartWidth = 133.35f;
+    static readonly Dictionary<string, GameObject> placeables = new Dictionary<string, GameObject>();
+    public static IEnumerable<string> Placeables { get { return placeables.Keys; } }
+
+    public static GameObject Place(string name, float x, float y)
+    {
+        GameObject prefab;
+        return placeables.TryGetValue(name, out prefab) ? (GameObject)Object.Instantiate(prefab, new Vector3(x, y, 0), Quaternion.identity) : null;
+    }
 
     public static void Build()
     {
         Make.Managers();
-        Make.MainCamera(0, 0);
+        placeables.Clear();
+        Physics.IgnoreLayerCollision(LayerMask.NameToLayer("Player"), LayerMask.NameToLayer("Rival"));
+        Camera cam = Make.MainCamera(130, 27.5f);
+        Transform ui = Make.Obj("UI", cam.transform, 0, 0, 5).transform;
+        Fade fade = Make.Fade(cam.transform);
+
+        Player player = Runner(out Rival rival);
+        MapManager map = Course(player, rival);
+        player.MapManagerSc = map;
+
+        LineGauge gauge = Gauge(ui, player);
+        player.linegauge = gauge;
+        player.linedraw = LineDraw(cam, gauge);
+
+        TouchAndMouse touch = Make.Add<TouchAndMouse>("TouchAndMouse");
+        touch.SCROLL_FLG = true;
+        touch.MapManagerSc = map;
+        touch.player = player;
+        touch.rival = rival;
+        touch.playerOb = player.gameObject;
+        player.touchiandmouse = touch;
+        touch.chalk_line_manager = Make.Add<ChalkLineManager>("ChalkLineManager");
+        touch.chalk_line_manager.line_gauge = gauge;
+        touch.chalk_line_manager.touch_and_mouse = touch;
+        Make.Button("PauseButton", ui, 60, 32, touch, "PauseButtonClick", 6, 6);
+        Make.Button("EraserButton", ui, 60, 22, touch, "ClickEraserBt", 6, 6);
+        Make.Button("RestartButton", ui, 60, 12, touch, "ClickRestert", 6, 6);
+
+        player.score = Make.Text("Score", ui, 40, 33, "0").gameObject.AddComponent<Score>();
+        player.distance_text = Make.Text("Distance", ui, -10, 33);
+        player.distance_sprite = Make.Sprite("DistanceLabel", ui, -20, 33, "menu_distance");
+
+        Result result = Results(cam, player, fade);
+        touch.result = result;
+        player.result = result;
+        touch.pause = Pausing(cam, fade);
+        player.gameover_message = Make.Add<GameOverMessage>("GameOverMessage", ui);
+        player.gameover_message.result = result;
+        player.gameclear_message = Clear(ui, result);
+        player.GoalEffect = Make.Add<GoalEffectManager>("GoalEffect", ui);
+        Make.Add<ParticleSystem>("GoalParticle", player.GoalEffect.transform);
+        player.tutorial = Tutorials(cam, player);
+        Balloons(ui, player, rival);
+        StartBanner(ui, player, rival);
     }
 
-    public static GameObject Place(string name, float x, float y) { return null; }
+    static Player Runner(out Rival rival)
+    {
+        Player player = Make.Add<Player>("Player", null, 145, 10);
+        GameObject go = player.gameObject;
+        go.tag = "Player";
+        go.layer = LayerMask.NameToLayer("Player");
+        player.PlayerState = Player.STATE_START;
+        player.spriteAnimator = Body(go);
+        player.mesh = go.AddComponent<MeshRenderer>();
+        player.hitCapsuleCollider = go.AddComponent<CapsuleCollider>();
+        player.hitSphereCollider = go.AddComponent<SphereCollider>();
+        player.hitSphereCollider.radius = 2;
+        player.smoke = Dust(go.transform);
+        player.foot = Foot(go.transform, player, null);
+        player.ShieldOb = Make.Sprite("Shield", go.transform, 0, 0, "shield");
+        player.ShieldPS = Make.Add<ParticleSystem>("ShieldParticle", go.transform);
+        player.GlassSprite = Make.Sprite("Glass", go.transform, 0, 0, "item_lens");
+        player.ParachuteSprite = Make.Sprite("Parachute", go.transform, 0, 7, "item_parachute");
+        player.DrillSprite = Make.Sprite("Drill", go.transform, 11, 0, "item_drill");
+        player.DrillSprite.gameObject.tag = "PlayerDrill";
+        player.DrillSprite.gameObject.AddComponent<PlayerDrill>();
+        Make.Box(player.DrillSprite.gameObject, 4, 4, true);
+        player.DrillRoboSprite = Make.Sprite("DrillRobo", go.transform, 11, 0, "item_drill_robo");
+        player.centerAnchor = Make.Obj("CenterAnchor", Camera.main.transform, 0, 0, 10);
+        player.PlayerObject = Make.Obj("PlayerStart", null, 145, 0);
+
+        PlayerTracking magnet = Make.Add<PlayerTracking>("PlayerMagnetArea", null, 145, 10);
+        magnet.player = player;
+        magnet.tag = "PlayerMagnetArea";
+        SphereCollider area = magnet.gameObject.AddComponent<SphereCollider>();
+        area.radius = 30;
+        area.isTrigger = true;
+        player.player_magnet_area = magnet;
+
+        player.dead_anime = Make.Add<DeadAnime>("DeadAnime");
+        Body(player.dead_anime.gameObject).GetComponent<Rigidbody>().useGravity = true;
+        Engine.Prefab(player.dead_anime);
+        player.bossLose_Anime = Make.Add<BossLoseAnime>("BossLoseAnime");
+        Body(player.bossLose_Anime.gameObject).GetComponent<Rigidbody>().useGravity = true;
+        Engine.Prefab(player.bossLose_Anime);
+        player.itemChalkEffect = Engine.Prefab(Make.Add<ParticleSystem>("ItemChalkEffect").gameObject);
+
+        rival = Make.Add<Rival>("Rival", null, 137, 10);
+        rival.tag = "Rival";
+        rival.gameObject.layer = LayerMask.NameToLayer("Rival");
+        Body(rival.gameObject);
+        Make.Set(rival, "mCapsuleCollider", rival.gameObject.AddComponent<CapsuleCollider>());
+        Make.Get<CapsuleCollider>(rival, "mCapsuleCollider").radius = 3;
+        Make.Get<CapsuleCollider>(rival, "mCapsuleCollider").height = 13;
+        BoxCollider lose = rival.gameObject.AddComponent<BoxCollider>();
+        lose.size = new Vector3(10, 10, 1);
+        lose.enabled = false;
+        Make.Set(rival, "mBoxCollider", lose);
+        rival.smoke = Dust(rival.transform);
+        Foot(rival.transform, null, rival);
+        return player;
+    }
+
+    /// <summary>The sprite, animator and rigidbody of a runner; it falls by the game's own gravity.</summary>
+    static tk2dSpriteAnimator Body(GameObject go)
+    {
+        go.AddComponent<tk2dSprite>();
+        Rigidbody body = go.AddComponent<Rigidbody>();
+        body.useGravity = false;
+        body.freezeRotation = true;
+        return go.AddComponent<tk2dSpriteAnimator>();
+    }
+
+    static Smoke Dust(Transform parent)
+    {
+        Smoke smoke = Make.Add<Smoke>("Smoke", parent, -2, -6);
+        smoke.particle = smoke.gameObject.AddComponent<ParticleSystem>();
+        return smoke;
+    }
+
+    static FootCollider Foot(Transform parent, Player player, Rival rival)
+    {
+        FootCollider foot = Make.Add<FootCollider>("Foot", parent, 0, -6);
+        foot.player = player;
+        foot.rival = rival;
+        foot.PLAYER_FLG = player != null;
+        SphereCollider c = foot.gameObject.AddComponent<SphereCollider>();
+        c.radius = 1.5f;
+        c.isTrigger = true;
+        return foot;
+    }
+
+    /// <summary>MapManager with its backgrounds; the start and goal parts have a floor, the goal parts their Goal.</summary>
+    static MapManager Course(Player player, Rival rival)
+    {
+        MapManager map = Make.Add<MapManager>("MapManager");
+        map.player = player;
+        map.rival = rival;
+        map.EndlessMap = Make.Obj("Map", null, 197.4f, 0);
+        map.collectionData = Enumerable.Range(1, 8).Select(i => Engine.Prefab(Make.Add<tk2dSpriteCollectionData>("map_collection_" + i))).ToList();
+        foreach (string start in new[] { "StageMap0", "StageMap0s", "StageMap0r", "StageMap0e", "StageMap0b" }) Part(start, false);
+        foreach (string goal in new[] { "StageMapG", "StageMapGr", "StageMapGb" }) Part(goal, true);
+        return map;
+    }
+
+    static void Part(string name, bool goal)
+    {
+        MapParts part = Make.Add<MapParts>(name);
+        tk2dSprite ground = Make.Sprite("Ground", part.transform, 0, -5, "ground");
+        ground.tag = "Floor";
+        Make.Box(ground.gameObject, PartWidth, 10);
+        part.groundList.Add(ground);
+        if (goal) Make.Add<Goal>("Goal", part.transform, 0, 20);
+        Engine.RegisterResource("StageMapParts/" + name, Engine.Prefab(part));
+    }
+
+    static LineGauge Gauge(Transform ui, Player player)
+    {
+        LineGauge gauge = Make.Add<LineGauge>("LineGauge", ui, -55, 33);
+        gauge.player = player;
+        gauge.gauge = Make.Add<tk2dClippedSprite>("Gauge", gauge.transform);
+        gauge.gauge.SetSprite("gauge");
+        gauge.gaugeEffect = Make.Add<ParticleSystem>("GaugeEffect", gauge.transform);
+        gauge.gaugeScoreEffect1 = Make.Add<ParticleSystem>("GaugeScoreEffect1", gauge.transform);
+        gauge.gaugeScoreEffect2 = Make.Add<ParticleSystem>("GaugeScoreEffect2", gauge.transform);
+        gauge.gaugeScoreEffect3 = Make.Add<ParticleSystem>("GaugeScoreEffect3", gauge.transform);
+        FewChalk few = Make.Add<FewChalk>("FewChalk", ui, -40, 26);
+        few.lineGauge = gauge;
+        few.fewText = Make.Sprite("FewChalkText", few.transform, 0, 0, "few_chalk");
+        few.lostText = Make.Sprite("LostChalkText", few.transform, 0, 0, "lost_chalk");
+        gauge.fewChalk = few;
+        return gauge;
+    }
+
+    static LineDrawController LineDraw(Camera cam, LineGauge gauge)
+    {
+        LineDrawController draw = Make.Add<LineDrawController>("LineDraw");
+        draw.lineDraw = draw;
+        draw.line_gauge = gauge;
+        draw.ParentObject = Make.Obj("Lines");
+        draw.lineBorder = Make.Obj("LineBorder", cam.transform, 0, 27.5f, 10);
+        DrawLineObject line = Make.Add<DrawLineObject>("DrawLine");
+        line.tag = "Line";
+        line.sprite = line.gameObject.AddComponent<tk2dSprite>();
+        line.sprite.SetSprite("chalk_line");
+        Make.Box(line.gameObject, 1, 1);
+        draw.DrawLine = Engine.Prefab(line);
+        return draw;
+    }
+
+    static Result Results(Camera cam, Player player, Fade fade)
+    {
+        Result result = Make.Add<Result>("Result", cam.transform, 0, 0, 3);
+        Transform r = result.transform;
+        result.player = player;
+        result.fade = fade;
+        result.score_text = Make.Text("ResultScore", r, 10, 6);
+        result.get_point_text = Make.Text("ResultGetPoint", r, 10, 2);
+        result.have_point_text = Make.Text("ResultHavePoint", r, 10, -2);
+        foreach (string f in new[] { "endless_score_text", "endless_get_point_text", "endless_have_point_text", "endless_advanced_distance_text", "endless_total_point_text" })
+            Make.Set(result, f, Make.Text("Result_" + f, r, 10, 0));
+        foreach (string f in new[] { "mGameOverAnchor", "mGameClearAnchor", "mGameClearBonusAnchor", "mNumListNormal", "mNumListEndless", "mBonusSprite", "normalTitleScore", "normalGetPoint", "normalTitleHavePoint" })
+            Make.Set(result, f, Make.Obj(f, r));
+        Make.Set(result, "mGameOverTitle", Make.Sprite("GameOverTitle", r, 0, 20, "result_gameover").gameObject);
+        Make.Set(result, "mGameClearTitle", Make.Sprite("GameClearTitle", r, 0, 20, "result_clear").gameObject);
+        Make.Set(result, "mBossLoseTitle", Make.Sprite("BossLoseTitle", r, 0, 20, "result_bosslose").gameObject);
+        Make.Set(result, "mResultButtonAnimation", Make.Add<iTweenController>("ResultButtons", r));
+        Make.Get<iTweenController>(result, "mResultButtonAnimation").enabled = false;
+        Make.Set(result, "mNumListAnimation", new[] { Make.Add<iTweenController>("NumList", r) });
+        Make.Set(result, "mEndlessNumListAnimation", new[] { Make.Add<iTweenController>("EndlessNumList", r) });
+        Make.Set(result, "COUNT_UP_DELAY", 0.5f);
+        Make.Set(result, "BACK_FADE_TIME", 0.5f);
+        Make.Set(result, "mResultBack", Make.Sprite("ResultBack", r, 0, 0, "result_back").gameObject.AddComponent<tk2dSpriteController>());
+        for (int i = 1; i <= 3; i++) Make.Set(result, "star" + i, Make.Sprite("ResultBackStar" + i, r, -40 + i * 20, 28, "result_star").gameObject.AddComponent<tk2dSpriteController>());
+        Make.Set(result, "mScoreEffect", new[] { Make.Add<ParticleSystem>("ScoreEffect", r) });
+        Make.Set(result, "mClearTitleEffect", Make.Add<ParticleSystem>("ClearTitleEffect", r));
+        Make.Set(result, "mNextButton", Make.Button("NextButton", r, 30, -25, result, "ClickNextButton"));
+        Make.Button("RetryButton", r, 15, -25, result, "ClickRetryButton");
+        Make.Button("StageSelectButton", r, 0, -25, result, "ClickStageSelectButton");
+        Make.Button("CharaSelectButton", r, -15, -25, result, "ClickCharaSelectButton");
+        result.mTwitterBt = Make.Button("ResultTwitterButton", r, -40, -25, result, "ClickTwitter");
+        result.mLineBt = Make.Button("ResultLineButton", r, -53, -25, result, "ClickLine");
+
+        ResultTips tips = Make.Add<ResultTips>("ResultTips", r, 0, -12);
+        tips.frame = Make.Sprite("ResultTipsFrame", tips.transform, 0, 0, "tips_none");
+        tips.text = Make.Text("ResultTipsText", tips.frame.transform, 0, 0);
+        result.mResultTips = tips;
+
+        ResultStar stars = Make.Add<ResultStar>("ResultStar", r, 0, 12);
+        Make.Set(stars, "starList", Enumerable.Range(1, 3).Select(i => { GameObject s = Make.Sprite("ResultStar" + i, stars.transform, -12 + i * 6, 0, "star_big").gameObject; s.SetActive(false); return s; }).ToArray());
+        Make.Set(result, "resultStar", stars);
+
+        ReviewDialog review = Make.Add<ReviewDialog>("ReviewDialog", r, 0, 0, -1);
+        review.frame = Make.Sprite("ReviewFrame", review.transform, 0, 0, "review_frame").gameObject;
+        Make.Button("ReviewButton", review.frame.transform, -10, -10, review, "ClickReview");
+        Make.Button("ReviewLaterButton", review.frame.transform, 10, -10, review, "ClickLater");
+        result.reviewDialog = review;
+        result.highScoreMark = Make.Add<HighScoreMark>("HighScoreMark", r, 30, 6);
+        result.highScoreMark.frame = Make.Sprite("HighScoreFrame", result.highScoreMark.transform, 0, 0, "high_score").gameObject;
+        result.endlessHighScoreMark = Make.Add<HighScoreMark>("EndlessHighScoreMark", r, 30, 0);
+        result.endlessHighScoreMark.frame = Make.Sprite("EndlessHighScoreFrame", result.endlessHighScoreMark.transform, 0, 0, "high_score").gameObject;
+
+        FireworksEffectsManager fireworks = Make.Add<FireworksEffectsManager>("Fireworks", r, 0, 10);
+        FireworksEffects firework = Make.Add<FireworksEffects>("Firework");
+        Make.Set(firework, "mEffect", firework.gameObject.AddComponent<ParticleEmitter>());
+        Make.Set(firework, "mParticleAnimator", firework.gameObject.AddComponent<ParticleAnimator>());
+        Make.Set(firework, "mAfterEffect", firework.gameObject.AddComponent<ParticleSystem>());
+        Make.Set(firework, "mMoveSpeed", 30f);
+        Make.Set(firework, "mDestroyTime", 2f);
+        Make.Set(fireworks, "mFireworksEffectsPref", Engine.Prefab(firework));
+        Make.Set(fireworks, "mCreateRange", new Vector2(100, 40));
+        Make.Set(fireworks, "CREATE_INTERVAL", new Vector2(0.3f, 1f));
+        Make.Set(result, "mFireworksEffectsManager", fireworks);
+        return result;
+    }
+
+    static Pause Pausing(Camera cam, Fade fade)
+    {
+        Pause pause = Make.Add<Pause>("Pause", cam.transform, 0, 0, 2);
+        pause.fade = fade;
+        Make.Sprite("PauseFrame", pause.transform, 0, 0, "pause_frame");
+        pause.retryBt = Make.Button("PauseRetryButton", pause.transform, 0, 10, pause, "ClickRetryBt");
+        Make.Button("PauseResumeButton", pause.transform, 0, 0, pause, "ClickRestartBt");
+        Make.Button("PauseTitleButton", pause.transform, -20, -12, pause, "ClickTitleBt");
+        Make.Button("PauseCharaSelectButton", pause.transform, 0, -12, pause, "ClickSelectBt");
+        Make.Button("PauseStageSelectButton", pause.transform, 20, -12, pause, "ClickStageBt");
+        pause.gameObject.SetActive(false);
+        return pause;
+    }
+
+    static GameClear Clear(Transform ui, Result result)
+    {
+        GameClear clear = Make.Add<GameClear>("GameClear", ui, 0, 10);
+        clear.result = result;
+        clear.ps = Make.Add<ParticleSystem>("GameClearParticle", clear.transform);
+        clear.time_result = 2f;
+        string[] letters = { "g", "o", "a", "l" };
+        for (int i = 0; i < 4; i++)
+        {
+            GameClearDate letter = Make.Sprite("Goal_" + letters[i], clear.transform, -15 + i * 10, 0, "goal_" + letters[i]).gameObject.AddComponent<GameClearDate>();
+            letter.goalParticle = Make.Add<ParticleSystem>("GoalLetterParticle", letter.transform);
+            letter.No = i;
+            Make.Set(clear, "goalDate_" + letters[i], letter);
+        }
+        return clear;
+    }
+
+    static Tutorial Tutorials(Camera cam, Player player)
+    {
+        Tutorial tutorial = Make.Add<Tutorial>("Tutorial", cam.transform, 0, 0, 1);
+        tutorial.player = player;
+        tutorial.fade = Make.Sprite("TutorialFade", tutorial.transform, 0, 0, "fade");
+        tutorial.tutorialText = Make.Add<TutorialText>("TutorialText", tutorial.transform, 0, 25);
+        tutorial.tutorialText.text = tutorial.tutorialText.gameObject.AddComponent<tk2dSprite>();
+        tutorial.tutorialText.text.SetSprite("tutorial_text");
+        tutorial.tutorialList = new GameObject[4];
+        for (int i = 0; i < 4; i++) tutorial.tutorialList[i] = Engine.Prefab(Make.Sprite("TutorialPage" + i, null, 0, 0, "tutorial_" + i).gameObject);
+        return tutorial;
+    }
+
+    static void Balloons(Transform ui, Player player, Rival rival)
+    {
+        PlayerBalloon up = Make.Add<PlayerBalloon>("PlayerBalloon", ui, 0, 30);
+        up.player = player;
+        up.GroundPosition = Make.Obj("BalloonGround", Camera.main.transform, 0, -37.5f);
+        up.SkyPosition = Make.Obj("BalloonSky", Camera.main.transform, 0, 37.5f);
+        up.Frame = Make.Sprite("PlayerBalloonFrame", up.transform, 0, 0, "balloon").gameObject;
+        up.spriteAnimator = Make.Sprite("PlayerBalloonChara", up.Frame.transform, 0, 0).gameObject.AddComponent<tk2dSpriteAnimator>();
+        up.height_text = Make.Text("PlayerBalloonHeight", up.Frame.transform, 0, -4);
+
+        RivalBalloon balloon = Make.Add<RivalBalloon>("RivalBalloon", ui, 0, 20);
+        balloon.player = player;
+        balloon.rival = rival;
+        balloon.frontFrame = Make.Sprite("RivalFrontFrame", balloon.transform, 55, 0, "rival_front").gameObject;
+        balloon.backFrame = Make.Sprite("RivalBackFrame", balloon.transform, -55, 0, "rival_back").gameObject;
+        balloon.frontDistanceText = Make.Text("RivalFrontDistance", balloon.frontFrame.transform, 0, 0);
+        balloon.backDistanceText = Make.Text("RivalBackDistance", balloon.backFrame.transform, 0, 0);
+        RivalText text = Make.Add<RivalText>("RivalText", ui, 0, 26);
+        text.frame = Make.Sprite("RivalTextFrame", text.transform, 0, 0, "rival_text").gameObject;
+    }
+
+    /// <summary>The stage banner and the 3-2-1 countdown, whose frames the host prints as they change.</summary>
+    static void StartBanner(Transform ui, Player player, Rival rival)
+    {
+        StartSignal signal = Make.Add<StartSignal>("StartSignal", ui, 0, 0);
+        signal.player = player;
+        signal.rival = rival;
+        tk2dSprite number = Make.Sprite("CountDown", signal.transform, 0, 0, "count_3");
+        signal.numberSprite = number.gameObject.AddComponent<tk2dSpriteAnimator>();
+        tk2dSpriteAnimation clips = signal.numberSprite.Library = number.gameObject.AddComponent<tk2dSpriteAnimation>();
+        foreach (string clip in new[] { "start", "start_english" })
+            clips.clips.Add(new tk2dSpriteAnimationClip { name = clip, frames = new[] { "count_3", "count_2", "count_1", "count_start" }, fps = 1.1f, wrapMode = tk2dSpriteAnimationClip.WrapMode.Once });
+        Host.Watch(number);
+
+        DispStage banner = Make.Add<DispStage>("DispStage", ui, 0, 0);
+        banner.startSignal = signal;
+        banner.areaList = Enumerable.Range(1, 8).Select(i => Make.Sprite("AreaName" + i, banner.transform, -20, 10, "area_" + i).gameObject).ToArray();
+        banner.areaFrame = Make.Sprite("AreaFrame", banner.transform, -20, 10, "area_frame").gameObject;
+        banner.stageFrame = Make.Sprite("StageFrame", banner.transform, 20, 10, "stage_frame").gameObject;
+        banner.stageObject = Make.Obj("StageNumber", banner.stageFrame.transform);
+        banner.stageText = Make.Text("StageText", banner.stageObject.transform, 0, 0);
+        banner.endlessObject = Make.Sprite("EndlessMark", banner.stageFrame.transform, 0, 0, "endless").gameObject;
+        banner.bonusObject = Make.Sprite("BonusMark", banner.stageFrame.transform, 0, 0, "bonus").gameObject;
+        banner.areaAnchor = Make.Obj("AreaAnchor", ui, -45, 26);
+        banner.stageAnchor = Make.Obj("StageAnchor", ui, -30, 26);
+        banner.menuFrame = Make.Obj("MenuFrame", ui);
+    }
 }

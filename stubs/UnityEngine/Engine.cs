@@ -16,10 +16,11 @@ namespace UnityEngine
 
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Component> pendingAwake = new List<Component>();
+        static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         static readonly List<KeyValuePair<Object, float>> pendingDestroy = new List<KeyValuePair<Object, float>>();
         static readonly List<KeyValuePair<string, Action>> levels = new List<KeyValuePair<string, Action>>();
         static readonly Dictionary<string, Object> resources = new Dictionary<string, Object>();
-        static readonly Dictionary<string, MethodInfo[]> methodCache = new Dictionary<string, MethodInfo[]>();
+        static readonly Dictionary<(Type, string), MethodInfo[]> methodCache = new Dictionary<(Type, string), MethodInfo[]>();
         static string pendingLevel;
         static bool inFrame;
 
@@ -42,6 +43,7 @@ namespace UnityEngine
             GameObject root = obj as GameObject ?? ((Component)(object)obj).gameObject;
             foreach (Transform t in Subtree(root.transform)) { t.gameObject.isPrefab = true; objects.Remove(t.gameObject); }
             pendingAwake.RemoveAll(c => c.go.isPrefab);
+            behaviours.RemoveAll(c => c.go.isPrefab);
             return obj;
         }
 
@@ -55,7 +57,7 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (GameObject go in objects) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
-            objects.Clear(); pendingAwake.Clear(); pendingDestroy.Clear(); levels.Clear(); resources.Clear();
+            objects.Clear(); pendingAwake.Clear(); behaviours.Clear(); pendingDestroy.Clear(); levels.Clear(); resources.Clear();
             Errors.Clear(); pendingLevel = null; frameCount = 0; quitRequested = false;
             Time.Reset(); Input.Reset(); Physics.Reset(); Application.loadedLevelName = null; Application.loadedLevel = -1;
         }
@@ -91,21 +93,21 @@ namespace UnityEngine
         static void Each(string message)
         {
             foreach (MonoBehaviour mb in Behaviours().ToList())
-                if (Runnable(mb) && mb.started) Call(mb, message, null);
+                if (Methods(mb.GetType(), message).Length > 0 && Runnable(mb) && mb.started) Call(mb, message, null);
         }
 
-        static IEnumerable<MonoBehaviour> Behaviours()
-        {
-            foreach (GameObject go in objects.ToList())
-                foreach (Component c in go.components.ToList())
-                    if (c is MonoBehaviour mb) yield return mb;
-        }
+        static IEnumerable<MonoBehaviour> Behaviours() { return behaviours.Where(b => !b.destroyed && !b.go.isPrefab); }
 
         static bool Runnable(Behaviour b) { return !b.destroyed && b.awoken && b.enabled && b.go.activeInHierarchy; }
 
         // ---- lifecycle ----
         internal static void Track(GameObject go) { objects.Add(go); }
-        internal static void Created(Component c) { if (!c.go.isPrefab) pendingAwake.Add(c); }
+        internal static void Created(Component c)
+        {
+            if (c.go.isPrefab) return;
+            pendingAwake.Add(c);
+            if (c is MonoBehaviour mb) behaviours.Add(mb);
+        }
 
         internal static void FlushAwake() { Awaken(pendingAwake.ToList()); }
 
@@ -197,6 +199,7 @@ namespace UnityEngine
         {
             if (c.destroyed) return;
             pendingAwake.Remove(c);
+            if (c is MonoBehaviour b) behaviours.Remove(b);
             if (c is MonoBehaviour mb && mb.awoken)
             {
                 foreach (Coroutine co in mb.coroutines) co.done = true;
@@ -318,6 +321,20 @@ namespace UnityEngine
             return fields;
         }
 
+        // As Unity's serializer does, a new game component's serialized arrays, lists and strings start empty, not null.
+        internal static void InitSerialized(Component c)
+        {
+            if (c.GetType().Assembly == typeof(Engine).Assembly) return;
+            foreach (FieldInfo f in Fields(c.GetType()))
+            {
+                if (f.GetValue(c) != null) continue;
+                Type t = f.FieldType;
+                if (t == typeof(string)) f.SetValue(c, "");
+                else if (t.IsArray) f.SetValue(c, Array.CreateInstance(t.GetElementType(), 0));
+                else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(t));
+            }
+        }
+
         static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
         {
             foreach (FieldInfo f in Fields(from.GetType())) f.SetValue(to, MapValue(f.GetValue(from), map));
@@ -344,7 +361,7 @@ namespace UnityEngine
         // ---- messages ----
         static MethodInfo[] Methods(Type type, string name)
         {
-            string key = type.FullName + ":" + name;
+            var key = (type, name);
             MethodInfo[] found;
             if (methodCache.TryGetValue(key, out found)) return found;
             var list = new List<MethodInfo>();

@@ -79,12 +79,15 @@ namespace UnityEngine
         public Rect rect = new Rect(0, 0, 1, 1);
         public float depth;
 
+        static Camera lastMain;
         public static Camera main
         {
             get
             {
+                if (lastMain != null && lastMain.enabled && lastMain.tag == "MainCamera" && lastMain.gameObject.activeInHierarchy) return lastMain;
+                lastMain = null;
                 foreach (GameObject g in Engine.Live())
-                    if (g.tag == "MainCamera" && g.activeInHierarchy) { Camera c = g.GetComponent<Camera>(); if (c != null && c.enabled) return c; }
+                    if (g.tag == "MainCamera" && g.activeInHierarchy) { Camera c = g.GetComponent<Camera>(); if (c != null && c.enabled) return lastMain = c; }
                 return null;
             }
         }

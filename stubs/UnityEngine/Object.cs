@@ -102,6 +102,7 @@ namespace UnityEngine
             Component c = (Component)Activator.CreateInstance(type, true);
             c.go = this;
             components.Add(c);
+            Engine.InitSerialized(c);
             Engine.Created(c);
             return c;
         }

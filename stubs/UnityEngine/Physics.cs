@@ -18,7 +18,7 @@ namespace UnityEngine
 
     public struct LayerMask
     {
-        static readonly List<string> names = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "NoHit" };
+        static readonly List<string> names = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "NoHit", "Player", "Rival" };
         public static int NameToLayer(string layerName) { return names.IndexOf(layerName); }
     }
 
@@ -151,7 +151,18 @@ namespace UnityEngine
         static HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>();
         static HashSet<(Collider, Collider)> triggers = new HashSet<(Collider, Collider)>();
 
-        internal static void Reset() { gravity = new Vector3(0, -9.81f, 0); contacts.Clear(); triggers.Clear(); }
+        static readonly HashSet<(int, int)> ignored = new HashSet<(int, int)>();
+
+        internal static void Reset() { gravity = new Vector3(0, -9.81f, 0); contacts.Clear(); triggers.Clear(); ignored.Clear(); }
+
+        /// <summary>The project's layer collision matrix: two layers that pass through each other.</summary>
+        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+        {
+            if (ignore) { ignored.Add((layer1, layer2)); ignored.Add((layer2, layer1)); }
+            else { ignored.Remove((layer1, layer2)); ignored.Remove((layer2, layer1)); }
+        }
+
+        static bool Ignored(Collider a, Collider b) { return ignored.Contains((a.gameObject.layer, b.gameObject.layer)); }
 
         internal static bool Usable(Collider c) { return !c.destroyed && c.enabled && c.gameObject.activeInHierarchy; }
 
@@ -180,13 +191,29 @@ namespace UnityEngine
             return Engine.Live().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Collider>()).Where(c => c.enabled).ToList();
         }
 
+        // A collider's outline and its bounds, worked out once a step.
+        class Outline
+        {
+            public Collider c; public Rigidbody body; public Vector2[] shape; public float x0, x1, y0, y1;
+            public Outline(Collider c)
+            {
+                this.c = c; body = c.attachedRigidbody; Refresh();
+            }
+            public void Refresh()
+            {
+                shape = c.Shape();
+                x0 = y0 = float.MaxValue; x1 = y1 = float.MinValue;
+                foreach (Vector2 p in shape) { x0 = Mathf.Min(x0, p.x); x1 = Mathf.Max(x1, p.x); y0 = Mathf.Min(y0, p.y); y1 = Mathf.Max(y1, p.y); }
+            }
+            public bool Near(Outline o) { return x0 <= o.x1 + 0.1f && o.x0 <= x1 + 0.1f && y0 <= o.y1 + 0.1f && o.y0 <= y1 + 0.1f; }
+        }
+
         internal static void Simulate(float dt)
         {
             if (dt <= 0f) return;
-            List<Collider> colliders = All();
-            var bodies = colliders.Select(c => c.attachedRigidbody).Concat(Engine.Live().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Rigidbody>()))
+            List<Outline> all = All().Select(c => new Outline(c)).ToList();
+            var bodies = all.Select(o => o.body).Concat(Engine.Live().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Rigidbody>()))
                 .Where(r => r != null).Distinct().ToList();
-            var owner = colliders.ToDictionary(c => c, c => c.attachedRigidbody);
 
             foreach (Rigidbody rb in bodies.Where(r => !r.isKinematic))
             {
@@ -199,41 +226,41 @@ namespace UnityEngine
                     rb.transform.rotation = Quaternion.Euler(0, 0, rb.angularVelocity.z * dt * Mathf.Rad2Deg) * rb.transform.rotation;
             }
             foreach (Rigidbody rb in bodies) rb.acceleration = Vector3.zero;
+            foreach (Outline o in all.Where(o => o.body != null)) o.Refresh();
 
             // Solid contacts: each moving body is pushed out of what it overlaps.
             var touching = new HashSet<(Collider, Collider)>();
-            var solid = colliders.Where(c => !c.isTrigger).ToList();
+            var solid = all.Where(o => !o.c.isTrigger).ToList();
             foreach (Rigidbody rb in bodies.Where(r => !r.isKinematic))
+            {
+                var mine = solid.Where(o => o.body == rb).ToList();
                 for (int pass = 0; pass < 3; pass++)
-                    foreach (Collider mine in solid.Where(c => owner[c] == rb))
-                        foreach (Collider other in solid)
+                    foreach (Outline m in mine)
+                        foreach (Outline other in solid)
                         {
-                            if (owner[other] == rb) continue;
+                            if (other.body == rb || !m.Near(other) || Ignored(m.c, other.c)) continue;
                             Vector2 push;
-                            if (!Overlap(mine.Shape(), other.Shape(), out push)) continue;
-                            var key = mine.id < other.id ? (mine, other) : (other, mine);
-                            touching.Add(key);
+                            if (!Overlap(m.shape, other.shape, out push)) continue;
+                            touching.Add(m.c.id < other.c.id ? (m.c, other.c) : (other.c, m.c));
                             if (push.magnitude < 1e-4f) continue;
                             rb.transform.position += (Vector3)push;
                             Vector3 n = push.normalized;
                             float vn = Vector3.Dot(rb.velocity, n);
                             if (vn < 0) rb.velocity -= n * vn;
+                            foreach (Outline o in mine) o.Refresh();
                         }
-
+            }
             Dispatch(contacts, touching, true);
             contacts = touching;
 
             // Triggers: an overlap with a trigger, where one side has a rigidbody.
             var inside = new HashSet<(Collider, Collider)>();
-            for (int i = 0; i < colliders.Count; i++)
-                for (int j = i + 1; j < colliders.Count; j++)
+            foreach (Outline a in all.Where(o => o.body != null))
+                foreach (Outline b in all)
                 {
-                    Collider a = colliders[i], b = colliders[j];
-                    if (!a.isTrigger && !b.isTrigger) continue;
-                    if (owner[a] == null && owner[b] == null) continue;
-                    if (owner[a] != null && owner[a] == owner[b]) continue;
+                    if (a == b || (!a.c.isTrigger && !b.c.isTrigger) || a.body == b.body || !a.Near(b) || Ignored(a.c, b.c)) continue;
                     Vector2 push;
-                    if (Overlap(a.Shape(), b.Shape(), out push)) inside.Add(a.id < b.id ? (a, b) : (b, a));
+                    if (Overlap(a.shape, b.shape, out push)) inside.Add(a.c.id < b.c.id ? (a.c, b.c) : (b.c, a.c));
                 }
             Dispatch(triggers, inside, false);
             triggers = inside;

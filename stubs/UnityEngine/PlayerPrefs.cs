@@ -42,7 +42,13 @@ namespace UnityEngine
         static string Escape(string s) { return s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n"); }
         static string Unescape(string s) { return s.Replace("\\n", "\n").Replace("\\t", "\t").Replace("\\\\", "\\"); }
 
-        static void Set(string key, object value) { Values[key] = value; Save(); }
+        static void Set(string key, object value)
+        {
+            object old;
+            if (Values.TryGetValue(key, out old) && Equals(old, value)) return;
+            Values[key] = value;
+            Save();
+        }
 
         public static void Save()
         {
