@@ -27,12 +27,10 @@ static class TitleScene
         Make.Button("LineButton", root, 30, -28, title, "ClickLine");
         Make.Button("DeveloperButton", root, 45, -28, title, "ClickLormerio");
 
-        GameObject soundButton = Make.Button("SoundButton", root, 58, 30, title, "", 6, 6);
+        GameObject soundButton = Make.Button("SoundButton", root, 58, 30, title, "ClickSoundBt", 6, 6);
         soundButton.GetComponent<tk2dSprite>().SetSprite("sound_Icon");
-        SoundBt sound = soundButton.AddComponent<SoundBt>();
-        Make.Set(sound, "mSprite", soundButton.AddComponent<tk2dSpriteController>());
+        Make.Set(soundButton.AddComponent<SoundBt>(), "mSprite", soundButton.AddComponent<tk2dSpriteController>());
         soundButton.GetComponent<tk2dUIItem>().sendMessageTarget = soundButton;
-        soundButton.GetComponent<tk2dUIItem>().SendMessageOnClickMethodName = "ClickSoundBt";
 
         Tips tips = Make.Add<Tips>("Tips", root, 40, 5);
         tips.title_base = title;
@@ -43,11 +41,12 @@ static class TitleScene
         Characters(root);
     }
 
-    /// <summary>The paged help: a frame with four pages, their tabs and the next button.</summary>
+    /// <summary>The paged help: a frame (its box keeps taps off the scene behind) with four pages, their tabs and the next button.</summary>
     public static HelpScene Help(Transform root, Camera cam, Component owner)
     {
         HelpScene help = Make.Add<HelpScene>("HelpScene", root, 0, 0, -5);
         help.frame = Make.Sprite("HelpFrame", help.transform, 0, 0, "help_frame").gameObject;
+        Make.Box(help.frame, 100, 60);
         help.helpPage = new HelpPage[4];
         for (int i = 0; i < 4; i++)
         {
@@ -89,6 +88,7 @@ static class TitleScene
         tk2dSprite main = Make.Sprite("TitleMainCharacter", show.transform, -20, 8, "chara_wagan1");
         Make.Set(show, "mMainCharacter", main.gameObject.AddComponent<tk2dSpriteAnimator>());
         main.GetComponent<tk2dSpriteAnimator>().defaultClip = "chara_wagan";
+        main.GetComponent<tk2dSpriteAnimator>().playAutomatically = true;
         string[] charas = { "chara_Pacman", "chara_digdag", "chara_Map", "chara_waru" };
         iTweenController[] moves = new iTweenController[charas.Length];
         for (int i = 0; i < charas.Length; i++)
