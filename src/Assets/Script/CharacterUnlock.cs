@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// キャラロック解除演出
+/// キャラロック解除演出。終わったら解放成功ダイアログを出す
 /// </summary>
 public class CharacterUnlock : MonoBehaviour {
 
@@ -16,6 +16,7 @@ public class CharacterUnlock : MonoBehaviour {
 
 	private IEnumerator End(){
 		yield return new WaitForSeconds( SHOW_TIME );
+		GetComponentInParent<SelectBase>().SendMessage( "OpenUnlockSuccessDialog" );
 		gameObject.SetActive( false );
 	}
 }

@@ -275,6 +275,7 @@ public class SelectBase : MonoBehaviour {
 
 	public void PlayPointUpdate(int addpoint){
 		PlayPoint += addpoint;
+		PlayerPrefs.SetInt("GAME_PLAY_POINT",PlayPoint);
 		for(int i = 0; i < Point_Date.Length; i++)
 		{
 			Point_Date[i].text = "" + PlayPoint;

@@ -28,6 +28,20 @@ public class SelectScroll : MonoBehaviour {
 		mSnapFlg = true;
 	}
 
+	// 上下の矢印ボタン: 選択中キャラの前後のキャラ位置へ動かす
+	void ClickArrowUp(){
+		Step( -1 );
+	}
+
+	void ClickArrowDown(){
+		Step( 1 );
+	}
+
+	private void Step( int _add ){
+		CharaFrameController list = GetComponent<CharaFrameController>();
+		ResetPosition( list.SelectPosition[ list.selectflame.CharaNo + _add ] );
+	}
+
 	void Update(){
 		if( mScrollFlg && Input.GetMouseButtonDown( 0 ) ){
 			mDragFlg = true;
