@@ -7,7 +7,7 @@ static class Program
     static void Main(string[] args)
     {
         Console.OutputEncoding = System.Text.Encoding.UTF8;
-        Host.Start();
+        Host.Start(args.Length > 0 ? args[0] : "Title");
         Host.PrintTexts();
         string line;
         while ((line = Console.ReadLine()) != null)

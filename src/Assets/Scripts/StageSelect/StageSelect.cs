@@ -199,7 +199,7 @@ public class StageSelect : MonoBehaviour
 		PlayerPrefs.SetInt("SELECT_STAGE_WORLD_FLG", 0);
 
 		this.areaData.gameObject.SetActive(true);
-		this.areaData.SetData(index + 1, PlayerPrefs.GetInt("SELECT_STAGE", 0), 0);
+		this.areaData.SetData(index + 1, PlayerPrefs.GetInt("SELECT_STAGE", 1), 0);
 		this.selectWorld.areaList[index].gameObject.SetActive(true);
 		this.selectWorld.areaList[index].Init();
 		this.selectWorld.SkipMove();
