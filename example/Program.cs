@@ -1,4 +1,4 @@
-// The start: loads "Title" and plays the game from commands typed on standard input, one a line.
+// The start: loads "Title" (or the scene named as its argument) and plays the game from commands typed on standard input, one a line.
 using System;
 using UnityEngine;
 
