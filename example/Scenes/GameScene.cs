@@ -216,6 +216,7 @@ static partial class GameScene
             GameClearDate letter = Make.Sprite("Goal_" + letters[i], clear.transform, -15 + i * 10, 0, "goal_" + letters[i]).gameObject.AddComponent<GameClearDate>();
             letter.goalParticle = Make.Add<ParticleSystem>("GoalLetterParticle", letter.transform);
             letter.No = i;
+            letter.goalTime = 0.2f * i;
             Make.Set(clear, "goalDate_" + letters[i], letter);
         }
         return clear;
@@ -248,7 +249,7 @@ static partial class GameScene
         StartSignal signal = Make.Add<StartSignal>("StartSignal", ui, 0, 0);
         signal.player = player;
         signal.rival = rival;
-        tk2dSprite number = Make.Sprite("CountDown", signal.transform, 0, 0, "count_3");
+        tk2dSprite number = Make.Sprite("CountDown", signal.transform, 0, 0, "");
         signal.numberSprite = number.gameObject.AddComponent<tk2dSpriteAnimator>();
         tk2dSpriteAnimation clips = signal.numberSprite.Library = number.gameObject.AddComponent<tk2dSpriteAnimation>();
         foreach (string clip in new[] { "start", "start_english" })

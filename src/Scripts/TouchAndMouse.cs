@@ -208,7 +208,7 @@ public class TouchAndMouse : MonoBehaviour {
 	//消しゴム
 	private void ClickEraserBt(){
 		//チョーク全消し
-		chalk_line_manager.ChalkAllDelete();
+		player.linedraw.AllDelete();
 	}
 
 	//リスタート

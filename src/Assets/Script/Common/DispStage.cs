@@ -30,12 +30,12 @@ public class DispStage : MonoBehaviour {
 		}
 		Debug.Log(area+"これが新のエリアナンバーだ!!");
 		//エンドレスステージはステージ表示に代わりに∞が表示される。
-		if(area==8)
+		if(area==7)
 		{
 			stageObject.SetActive(false);
 			endlessObject.SetActive(true);
 			bonusObject.SetActive(false);
-		}else if(area==7)
+		}else if(area==8)
 		{
 			stageObject.SetActive(false);
 			endlessObject.SetActive(false);
