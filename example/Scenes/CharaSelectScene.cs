@@ -71,6 +71,7 @@ static class CharaSelectScene
         select.iconAd = Make.Button("IconAd", scene, 55, 32, select, "ClickIconAd");
         Make.Button("BackButton", scene, -58, 32, select, "ClickGoTitleScene");
         Make.Button("HelpButton", scene, -58, -32, select, "ClickHelpScene");
+        Make.Button("Debug5000", scene, 58, -32, select, "ClickDebug5000");
         select.abilityBt = Make.Button("AbilityButton", scene, 10, -20, select, "ClickAbility");
 
         select.abilityDialog = Dialog("AbilityDialog", root, -3);
