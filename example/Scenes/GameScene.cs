@@ -154,7 +154,7 @@ static partial class GameScene
         map.rival = rival;
         map.EndlessMap = Make.Obj("Map", null, 197.4f, 0);
         map.collectionData = Enumerable.Range(1, 8).Select(i => Engine.Prefab(Make.Add<tk2dSpriteCollectionData>("map_collection_" + i))).ToList();
-        foreach (string start in new[] { "StageMap0", "StageMap0s", "StageMap0r", "StageMap0e", "StageMap0b" }) Part(start, false);
+        foreach (string start in new[] { "StageMap0", "StageMap0s", "StageMap0r", "StageMap0d", "StageMap0c", "StageMap0e", "StageMap0b" }) Part(start, false);
         foreach (string goal in new[] { "StageMapG", "StageMapGr", "StageMapGb" }) Part(goal, true);
         return map;
     }

@@ -7,8 +7,8 @@ public class AppleTree : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        SetApple();
         area = PlayerPrefs.GetInt("SELECT_AREA");
+        SetApple();
 	}
 
     public void SetApple() {
