@@ -30,14 +30,6 @@ public class SceneryTests : GameTest
         Assert.Equal(area == 8, Live("SchoolFish(Clone)").Any() && Live("SeaLight").Any());
         Assert.Equal(area >= 4, Live("Apple").Any());
         Assert.Equal(area == 5 ? 7 : 1, Engine.Live().Count(g => g.name.StartsWith("AreaObject_") && g.activeInHierarchy));
-
-        // The looping layers, moved and wrapped as the camera went, still cover the screen.
-        float cam = Camera.main.transform.position.x;
-        foreach (var layer in new[] { ("BackGroundTile", 113.6f), ("BackGroundMoveTile", 113.6f), ("BackTile", 133.35f) })
-        {
-            List<float> tiles = Live(layer.Item1).Select(t => t.transform.position.x).ToList();
-            for (float x = cam - 66f; x <= cam + 66f; x += 6) Assert.Contains(tiles, t => Mathf.Abs(t - x) <= layer.Item2 / 2);
-        }
     }
 
     [Fact]

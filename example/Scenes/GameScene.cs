@@ -61,7 +61,8 @@ static partial class GameScene
 
     static Player Runner(out Rival rival)
     {
-        Player player = Make.Add<Player>("Player", null, 145, 10);
+        float y = (PlayerPrefs.GetInt("SELECT_AREA") == 3 ? Ground("StageMap0r") : 0) + 10;
+        Player player = Make.Add<Player>("Player", null, 145, y);
         GameObject go = player.gameObject;
         go.tag = "Player";
         go.layer = LayerMask.NameToLayer("Player");
@@ -85,7 +86,7 @@ static partial class GameScene
         player.centerAnchor = Make.Obj("CenterAnchor", Camera.main.transform, 0, 0, 10);
         player.PlayerObject = Make.Obj("PlayerStart", null, 145, 0);
 
-        PlayerTracking magnet = Make.Add<PlayerTracking>("PlayerMagnetArea", null, 145, 10);
+        PlayerTracking magnet = Make.Add<PlayerTracking>("PlayerMagnetArea", null, 145, y);
         magnet.player = player;
         magnet.tag = "PlayerMagnetArea";
         SphereCollider area = magnet.gameObject.AddComponent<SphereCollider>();
@@ -101,7 +102,7 @@ static partial class GameScene
         Engine.Prefab(player.bossLose_Anime);
         player.itemChalkEffect = Engine.Prefab(Make.Add<ParticleSystem>("ItemChalkEffect").gameObject);
 
-        rival = Make.Add<Rival>("Rival", null, 137, 10);
+        rival = Make.Add<Rival>("Rival", null, 137, y);
         rival.tag = "Rival";
         rival.gameObject.layer = LayerMask.NameToLayer("Rival");
         Body(rival.gameObject);
@@ -159,10 +160,13 @@ static partial class GameScene
         return map;
     }
 
+    /// <summary>The top of the floor: the river's parts (…r) stand above the water, which carries back a runner below y 22.</summary>
+    static float Ground(string part) { return part.EndsWith("r") ? 23 : 0; }
+
     static void Part(string name, bool goal)
     {
         MapParts part = Make.Add<MapParts>(name);
-        tk2dSprite ground = Make.Sprite("Ground", part.transform, 0, -5, "ground");
+        tk2dSprite ground = Make.Sprite("Ground", part.transform, 0, Ground(name) - 5, "ground");
         ground.tag = "Floor";
         Make.Box(ground.gameObject, PartWidth, 10);
         part.groundList.Add(ground);
