@@ -11,40 +11,61 @@ static partial class GameScene
         Transform r = result.transform;
         result.player = player;
         result.fade = fade;
-        result.score_text = Make.Text("ResultScore", r, 10, 6);
-        result.get_point_text = Make.Text("ResultGetPoint", r, 10, 2);
-        result.have_point_text = Make.Text("ResultHavePoint", r, 10, -2);
-        foreach (string f in new[] { "endless_score_text", "endless_get_point_text", "endless_have_point_text", "endless_advanced_distance_text", "endless_total_point_text" })
-            Make.Set(result, f, Make.Text("Result_" + f, r, 10, 0));
-        foreach (string f in new[] { "mGameOverAnchor", "mGameClearAnchor", "mGameClearBonusAnchor", "mNumListNormal", "mNumListEndless", "mBonusSprite", "normalTitleScore", "normalGetPoint", "normalTitleHavePoint" })
-            Make.Set(result, f, Make.Obj(f, r));
+        // Each number list waits off screen on the right until the result's own tween slides it 130 to the left.
+        iTweenController list = Make.Add<iTweenController>("NumList", r, 130, 0);
+        Transform normal = Make.Obj("NumListNormal", list.transform).transform;
+        Make.Set(result, "mNumListNormal", normal.gameObject);
+        result.score_text = Label(result, "normalTitleScore", normal, 8, "ResultScore");
+        result.get_point_text = Label(result, "normalGetPoint", normal, 2, "ResultGetPoint");
+        result.have_point_text = Label(result, "normalTitleHavePoint", normal, -4, "ResultHavePoint");
+        iTweenController endless = Make.Add<iTweenController>("EndlessNumList", r, 130, 0);
+        Transform e = Make.Obj("NumListEndless", endless.transform).transform;
+        Make.Set(result, "mNumListEndless", e.gameObject);
+        string[] f = { "endless_advanced_distance_text", "endless_score_text", "endless_total_point_text", "endless_get_point_text", "endless_have_point_text" };
+        for (int i = 0; i < 5; i++) Make.Set(result, f[i], Make.Text("Result_" + f[i], e, 10, 10 - i * 5));
+        Make.Set(result, "mBonusSprite", Make.Sprite("EndlessBonus", e, -10, 0, "result_bonus").gameObject);
+        Make.Get<GameObject>(result, "mBonusSprite").transform.localScale = Vector3.zero;
+        Make.Set(result, "mNumListAnimation", new[] { list });
+        Make.Set(result, "mEndlessNumListAnimation", new[] { endless });
+        list.enabled = endless.enabled = false;
         Make.Set(result, "mGameOverTitle", Make.Sprite("GameOverTitle", r, 0, 20, "result_gameover").gameObject);
         Make.Set(result, "mGameClearTitle", Make.Sprite("GameClearTitle", r, 0, 20, "result_clear").gameObject);
+        Make.Get<GameObject>(result, "mGameClearTitle").transform.localScale = Vector3.zero;
         Make.Set(result, "mBossLoseTitle", Make.Sprite("BossLoseTitle", r, 0, 20, "result_bosslose").gameObject);
-        Make.Set(result, "mResultButtonAnimation", Make.Add<iTweenController>("ResultButtons", r));
-        Make.Get<iTweenController>(result, "mResultButtonAnimation").enabled = false;
-        Make.Set(result, "mNumListAnimation", new[] { Make.Add<iTweenController>("NumList", r) });
-        Make.Set(result, "mEndlessNumListAnimation", new[] { Make.Add<iTweenController>("EndlessNumList", r) });
         Make.Set(result, "COUNT_UP_DELAY", 0.5f);
         Make.Set(result, "BACK_FADE_TIME", 0.5f);
         Make.Set(result, "mResultBack", Make.Sprite("ResultBack", r, 0, 0, "result_back").gameObject.AddComponent<tk2dSpriteController>());
         for (int i = 1; i <= 3; i++) Make.Set(result, "star" + i, Make.Sprite("ResultBackStar" + i, r, -40 + i * 20, 28, "result_star").gameObject.AddComponent<tk2dSpriteController>());
-        Make.Set(result, "mScoreEffect", new[] { Make.Add<ParticleSystem>("ScoreEffect", r) });
+        Make.Set(result, "mScoreEffect", new[] { Make.Add<ParticleSystem>("ScoreEffect", e) });
         Make.Set(result, "mClearTitleEffect", Make.Add<ParticleSystem>("ClearTitleEffect", r));
-        Make.Set(result, "mNextButton", Make.Button("NextButton", r, 30, -25, result, "ClickNextButton"));
-        Make.Button("RetryButton", r, 15, -25, result, "ClickRetryButton");
-        Make.Button("StageSelectButton", r, 0, -25, result, "ClickStageSelectButton");
-        Make.Button("CharaSelectButton", r, -15, -25, result, "ClickCharaSelectButton");
-        result.mTwitterBt = Make.Button("ResultTwitterButton", r, -40, -25, result, "ClickTwitter");
-        result.mLineBt = Make.Button("ResultLineButton", r, -53, -25, result, "ClickLine");
 
-        ResultTips tips = Make.Add<ResultTips>("ResultTips", r, 0, -12);
+        // The buttons wait below the screen; the result enables their tween, which lifts them 30 up.
+        iTweenController buttons = Make.Add<iTweenController>("ResultButtons", r, 0, -30);
+        Make.Set(buttons, "ITWEEN_VALUE", new Vector3(0, 30, 0));
+        Make.Set(buttons, "ITWEEN_TIME", 1f);
+        buttons.enabled = false;
+        Make.Set(result, "mResultButtonAnimation", buttons);
+        Transform b = buttons.transform;
+        Transform clear = Anchor(result, "mGameClearAnchor", b), over = Anchor(result, "mGameOverAnchor", b);
+        Anchor(result, "mGameClearBonusAnchor", b);
+        Make.Set(result, "mNextButton", Make.Button("NextButton", clear, 45, -28, result, "ClickNextButton"));
+        Make.Button("RetryButton", clear, 30, -28, result, "ClickRetryButton");
+        Make.Button("RetryButton", over, 30, -28, result, "ClickRetryButton");
+        Make.Button("StageSelectButton", b, 15, -28, result, "ClickStageSelectButton");
+        Make.Button("CharaSelectButton", b, 0, -28, result, "ClickCharaSelectButton");
+        // The share buttons wait off screen on the left until the count-up ends and slides them to x 0 and 13.
+        Transform share = Make.Obj("ShareButtons", b, -50, -28).transform;
+        result.mTwitterBt = Make.Button("ResultTwitterButton", share, -40, 0, result, "ClickTwitter");
+        result.mLineBt = Make.Button("ResultLineButton", share, -40, 0, result, "ClickLine");
+
+        ResultTips tips = Make.Add<ResultTips>("ResultTips", over, -30, -12);
         tips.frame = Make.Sprite("ResultTipsFrame", tips.transform, 0, 0, "tips_none");
         tips.text = Make.Text("ResultTipsText", tips.frame.transform, 0, 0);
         result.mResultTips = tips;
 
-        ResultStar stars = Make.Add<ResultStar>("ResultStar", r, 0, 12);
-        Make.Set(stars, "starList", Enumerable.Range(1, 3).Select(i => { GameObject s = Make.Sprite("ResultStar" + i, stars.transform, -12 + i * 6, 0, "star_big").gameObject; s.SetActive(false); return s; }).ToArray());
+        // Beside the result, not in it: the result hides itself at its Start, and the stars must have read their stage by the clear.
+        ResultStar stars = Make.Add<ResultStar>("ResultStar", cam.transform, 0, 12, 3);
+        Make.Set(stars, "starList", Enumerable.Range(1, 3).Select(i => Make.Sprite("ResultStar" + i, stars.transform, -12 + i * 6, 0, "star_big").gameObject).ToArray());
         Make.Set(result, "resultStar", stars);
 
         ReviewDialog review = Make.Add<ReviewDialog>("ReviewDialog", r, 0, 0, -1);
@@ -52,9 +73,9 @@ static partial class GameScene
         Make.Button("ReviewButton", review.frame.transform, -10, -10, review, "ClickReview");
         Make.Button("ReviewLaterButton", review.frame.transform, 10, -10, review, "ClickLater");
         result.reviewDialog = review;
-        result.highScoreMark = Make.Add<HighScoreMark>("HighScoreMark", r, 30, 6);
+        result.highScoreMark = Make.Add<HighScoreMark>("HighScoreMark", result.score_text.transform, 15, 0);
         result.highScoreMark.frame = Make.Sprite("HighScoreFrame", result.highScoreMark.transform, 0, 0, "high_score").gameObject;
-        result.endlessHighScoreMark = Make.Add<HighScoreMark>("EndlessHighScoreMark", r, 30, 0);
+        result.endlessHighScoreMark = Make.Add<HighScoreMark>("EndlessHighScoreMark", e, 30, 0);
         result.endlessHighScoreMark.frame = Make.Sprite("EndlessHighScoreFrame", result.endlessHighScoreMark.transform, 0, 0, "high_score").gameObject;
 
         FireworksEffectsManager fireworks = Make.Add<FireworksEffectsManager>("Fireworks", r, 0, 10);
@@ -69,6 +90,21 @@ static partial class GameScene
         Make.Set(fireworks, "CREATE_INTERVAL", new Vector2(0.3f, 1f));
         Make.Set(result, "mFireworksEffectsManager", fireworks);
         return result;
+    }
+
+    /// <summary>A label of the normal number list (moved by the result in the bonus area) with its number beside it.</summary>
+    static TextMesh Label(Result result, string field, Transform list, float y, string text)
+    {
+        GameObject label = Make.Sprite(field, list, -15, y, "result_" + field).gameObject;
+        Make.Set(result, field, label);
+        return Make.Text(text, label.transform, 25, 0);
+    }
+
+    static Transform Anchor(Result result, string field, Transform parent)
+    {
+        GameObject anchor = Make.Obj(field, parent);
+        Make.Set(result, field, anchor);
+        return anchor.transform;
     }
 
     static Pause Pausing(Camera cam, Fade fade)
@@ -93,8 +129,27 @@ static partial class GameScene
         tutorial.tutorialText = Make.Add<TutorialText>("TutorialText", tutorial.transform, 0, 25);
         tutorial.tutorialText.text = tutorial.tutorialText.gameObject.AddComponent<tk2dSprite>();
         tutorial.tutorialText.text.SetSprite("tutorial_text");
+        // Its pages (Tutorial.KIND_*): chalk and arrow wait for a line drawn from the "start" mark to the "end" mark
+        // (TutorialLine, a hand showing the way), the two star pages for a tap (TutorialStar). The map parts held
+        // the points that show them (tag "Tutorial"); `place TutorialPoint[1-3] X Y` puts one.
         tutorial.tutorialList = new GameObject[4];
-        for (int i = 0; i < 4; i++) tutorial.tutorialList[i] = Engine.Prefab(Make.Sprite("TutorialPage" + i, null, 0, 0, "tutorial_" + i).gameObject);
+        for (int k = 0; k < 4; k++)
+        {
+            GameObject page = Make.Sprite("TutorialPage" + k, null, 0, 0, "tutorial_" + k).gameObject;
+            if (k < Tutorial.KIND_STAR)
+            {
+                Make.Box(Make.Sprite("start", page.transform, -30, 6.5f, "tutorial_start").gameObject, 10, 10);
+                Make.Box(Make.Sprite("end", page.transform, 32, 6.5f, "tutorial_end").gameObject, 10, 10);
+                page.AddComponent<TutorialLine>().hand = Make.Sprite("Hand", page.transform, -30, 6.5f, "tutorial_hand").gameObject;
+            }
+            else page.AddComponent<TutorialStar>();
+            tutorial.tutorialList[k] = Engine.Prefab(page);
+            TutorialPoint point = Make.Add<TutorialPoint>("TutorialPoint");
+            point.kind = k;
+            point.tag = "Tutorial";
+            Make.Box(point.gameObject, 4, 80, true);
+            placeables["TutorialPoint" + (k > 0 ? k.ToString() : "")] = Engine.Prefab(point.gameObject);
+        }
         return tutorial;
     }
 

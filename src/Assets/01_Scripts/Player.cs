@@ -483,7 +483,7 @@ public class Player : MonoBehaviour
         }
         FlowSpeed = Speed * FlowNum;
 
-		if (PlayerState == STATE_RESULT && result.GetResultType() == Result.RESULT_TYPE.GAME_OVER) {
+		if (PlayerState == STATE_RESULT && result.GetResultType() == Result.RESULT_TYPE.GAME_CLEAR) {
 			PlayerPrefs.SetInt ("GoalClear", 1);
 			transform.rotation = Quaternion.Lerp (transform.rotation, Quaternion.Euler(0f,0f,0f), 20.0f * Time.deltaTime);
 			{
