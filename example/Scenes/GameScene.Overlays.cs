@@ -46,6 +46,7 @@ static partial class GameScene
         buttons.enabled = false;
         Make.Set(result, "mResultButtonAnimation", buttons);
         Transform b = buttons.transform;
+        // The result shows one anchor: a clear's (next, retry), a game over's (retry, the tip) or the bonus clear's (neither).
         Transform clear = Anchor(result, "mGameClearAnchor", b), over = Anchor(result, "mGameOverAnchor", b);
         Anchor(result, "mGameClearBonusAnchor", b);
         Make.Set(result, "mNextButton", Make.Button("NextButton", clear, 45, -28, result, "ClickNextButton"));
