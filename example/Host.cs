@@ -137,6 +137,7 @@ public static class Host
         return k != null ? k.text : null;
     }
 
+    /// <summary>The active objects on screen with a sprite, a text or a button.</summary>
     static void Show()
     {
         Camera cam = Camera.main;
@@ -147,6 +148,7 @@ public static class Host
             string d = Describe(go);
             if (d == "") continue;
             Vector3 s = cam != null ? cam.WorldToScreenPoint(go.transform.position) : go.transform.position;
+            if (s.x < -100 || s.x > Screen.width + 100 || s.y < -100 || s.y > Screen.height + 100) continue;
             Engine.Print(string.Format(inv, "  {0} @({1:F0},{2:F0}) {3}", go.name, s.x, s.y, d));
         }
     }
