@@ -12,7 +12,6 @@ static partial class GameScene
     public static void Build()
     {
         Make.Managers();
-        Pieces();
         Physics.IgnoreLayerCollision(LayerMask.NameToLayer("Player"), LayerMask.NameToLayer("Rival"));
         Camera cam = Make.MainCamera(130, 27.5f);
         Transform ui = Make.Obj("UI", cam.transform, 0, 0, 5).transform;
@@ -57,6 +56,7 @@ static partial class GameScene
         Balloons(ui, player, rival);
         StartBanner(ui, player, rival);
         Scenery(player);
+        Pieces(player);
     }
 
     static Player Runner(out Rival rival)
