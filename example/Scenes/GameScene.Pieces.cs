@@ -27,7 +27,6 @@ static partial class GameScene
     /// the magnet area, as a trigger meets the stars' trigger only then (neither has one).</summary>
     static void Pieces(Player player)
     {
-        placeables.Clear();
         Make.Obj("StarPosition", player.score.transform);
         Kinematic(player.player_magnet_area.gameObject);
         SphereCollider lens = player.GlassSprite.gameObject.AddComponent<SphereCollider>();

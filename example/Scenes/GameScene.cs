@@ -12,6 +12,7 @@ static partial class GameScene
     public static void Build()
     {
         Make.Managers();
+        placeables.Clear();
         Physics.IgnoreLayerCollision(LayerMask.NameToLayer("Player"), LayerMask.NameToLayer("Rival"));
         Camera cam = Make.MainCamera(130, 27.5f);
         Transform ui = Make.Obj("UI", cam.transform, 0, 0, 5).transform;
