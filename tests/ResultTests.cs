@@ -101,7 +101,7 @@ public class ResultTests : GameTest
         Stage(8, 1, 400);
         Clear();
         Assert.True(Shown("GameClearTitle"));
-        Assert.False(PlayerPrefs.HasKey("DEFINE_STAR_8_1"));
+        Assert.Equal(-1, PlayerPrefs.GetInt("DEFINE_STAR_8_1", -1));
     }
 
     [Fact]

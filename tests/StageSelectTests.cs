@@ -27,7 +27,7 @@ public class StageSelectTests : GameTest
         Load("StageSelect");
         Run("wait 40", "tap 667 375", "tap 567 225");
         Assert.True(Shown("Area1Clear") && Shown("Area2Button") && !Shown("Area2Clear") && !Shown("Area3Button"));
-        Assert.False(PlayerPrefs.HasKey("SELECT_AREA"));
+        Assert.Equal(-1, PlayerPrefs.GetInt("SELECT_AREA", -1));
 
         Run("tap Area2Button", "wait 2");
         Assert.False(Shown("Area1Button") || Shown("InButton"));

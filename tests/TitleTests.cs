@@ -90,11 +90,11 @@ public class TitleTests : GameTest
         GameObject row0 = Find<ScrollTextData>("ScrollRow0").text_object, row1 = Find<ScrollTextData>("ScrollRow1").text_object;
         tk2dSpriteAnimator main = Find<tk2dSpriteAnimator>("TitleMainCharacter");
         Transform[] runners = Enumerable.Range(0, 4).Select(i => GameObject.Find("TitleCharacter" + i).transform).ToArray();
-        Assert.True(main.Playing && row0.activeSelf && !row1.activeSelf);
+        Assert.True(main.IsPlaying("chara_wagan") && row0.activeSelf && !row1.activeSelf);
         Run("wait 60");
-        Assert.False(main.Playing);
+        Assert.False(main.IsPlaying("chara_wagan"));
         Run("wait 30");
-        Assert.True(main.Playing && row1.activeSelf);
+        Assert.True(main.IsPlaying("chara_wagan") && row1.activeSelf);
         Run("wait 130");
         Assert.Equal(20, main.ClipFps);
         Assert.True(runners.All(r => r.position.x == -80));

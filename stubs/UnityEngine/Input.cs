@@ -75,9 +75,7 @@ namespace UnityEngine
     {
         public bool orthographic = true;
         public float orthographicSize = 5f;
-        public Color backgroundColor;
         public Rect rect = new Rect(0, 0, 1, 1);
-        public float depth;
 
         static Camera lastMain;
         public static Camera main
@@ -93,8 +91,6 @@ namespace UnityEngine
         }
 
         public float aspect { get { return (float)Screen.width / Screen.height; } }
-        public int pixelWidth { get { return Screen.width; } }
-        public int pixelHeight { get { return Screen.height; } }
 
         public Vector3 ScreenToWorldPoint(Vector3 p)
         {

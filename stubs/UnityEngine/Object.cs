@@ -33,7 +33,6 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original) { return Engine.Instantiate(original, null, null); }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Instantiate(original, position, rotation); }
-        public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Instantiate(original, null, null); }
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
         public static void Destroy(Object obj, float t) { if (Alive(obj)) Engine.ScheduleDestroy(obj, t); }
         public static void DontDestroyOnLoad(Object target)
@@ -93,8 +92,6 @@ namespace UnityEngine
             if (isPrefab || wasActive == nowActive) return;
             if (nowActive) Engine.Activated(this); else Engine.Deactivated(this);
         }
-
-        public bool CompareTag(string t) { return tag == t; }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
         public Component AddComponent(Type type)
@@ -168,7 +165,6 @@ namespace UnityEngine
         public Collider collider { get { return GetComponent<Collider>(); } }
         public AudioSource audio { get { return GetComponent<AudioSource>(); } }
         public Camera camera { get { return GetComponent<Camera>(); } }
-        public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
     }
 
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
@@ -180,7 +176,6 @@ namespace UnityEngine
         public Transform transform { get { return go.transform; } }
         public override string name { get { return go.name; } set { go.name = value; } }
         public string tag { get { return go.tag; } set { go.tag = value; } }
-        public bool CompareTag(string t) { return go.tag == t; }
 
         public Component GetComponent(Type type) { return go.GetComponent(type); }
         public T GetComponent<T>() { return go.GetComponent<T>(); }
@@ -199,7 +194,6 @@ namespace UnityEngine
         public Collider collider { get { return go.collider; } }
         public AudioSource audio { get { return go.audio; } }
         public Camera camera { get { return go.camera; } }
-        public ParticleSystem particleSystem { get { return go.particleSystem; } }
     }
 
     public class Behaviour : Component
@@ -218,7 +212,6 @@ namespace UnityEngine
                     Engine.Call(mb, value ? "OnEnable" : "OnDisable", null);
             }
         }
-        public bool isActiveAndEnabled { get { return isEnabled && go.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -243,8 +236,6 @@ namespace UnityEngine
         public void CancelInvoke() { invokes.Clear(); }
         public void CancelInvoke(string methodName) { invokes.RemoveAll(t => t.method == methodName); }
         public bool IsInvoking(string methodName) { return invokes.Any(t => t.method == methodName); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class YieldInstruction { }
@@ -267,13 +258,8 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     [AttributeUsage(AttributeTargets.All)] public sealed class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.All)] public sealed class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.All)] public sealed class ContextMenu : Attribute { public ContextMenu(string name) { } }
     [AttributeUsage(AttributeTargets.All)] public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-    [AttributeUsage(AttributeTargets.All)] public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
-    [AttributeUsage(AttributeTargets.All)] public sealed class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class RequireComponent : Attribute { public RequireComponent(Type type) { } }
 }

@@ -45,8 +45,6 @@ namespace UnityEngine
                 case ForceMode.VelocityChange: velocity += force; break;
             }
         }
-        public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-        public void MovePosition(Vector3 p) { transform.position = p; }
     }
 
     public abstract class Collider : Component
@@ -133,7 +131,6 @@ namespace UnityEngine
         public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
         public GameObject gameObject { get { Rigidbody r = rigidbody; return r != null ? r.gameObject : collider.gameObject; } }
         public Transform transform { get { return gameObject.transform; } }
-        public Vector3 relativeVelocity;
     }
 
     public struct RaycastHit

@@ -5,23 +5,16 @@ namespace UnityEngine
     public class Material : Object
     {
         public Color color = Color.white;
-        public Texture mainTexture;
     }
-    public class Texture : Object { }
-    public class Texture2D : Texture { }
+    public class Texture2D : Object { }
     public class Sprite : Object { }
 
     public class Renderer : Component
     {
         public bool enabled = true;
-        public Material sharedMaterial;
         [System.NonSerialized] Material instance;
-        // As in Unity, each renderer's material is its own copy of the shared one.
-        public Material material
-        {
-            get { return instance ?? (instance = new Material { name = name, color = sharedMaterial != null ? sharedMaterial.color : Color.white }); }
-            set { instance = value; }
-        }
+        // As in Unity, each renderer has a material of its own.
+        public Material material { get { return instance ?? (instance = new Material { name = name }); } set { instance = value; } }
     }
     public class MeshRenderer : Renderer { }
     public class SpriteRenderer : Renderer
@@ -42,7 +35,6 @@ namespace UnityEngine
         public bool loop = true;
         public float startSize = 1f;
         public Color startColor = Color.white;
-        public float duration = 1f;
         public bool isPlaying { get { return playing; } }
         public bool isStopped { get { return !playing; } }
         public void Play() { playing = true; }
@@ -64,7 +56,6 @@ namespace UnityEngine
         public float volume = 1f;
         public float pitch = 1f;
         public bool loop;
-        public bool mute;
         float startedAt = -1f, until = -1f;
 
         public bool isPlaying { get { return startedAt >= 0 && (loop || Time.realtimeSinceStartup < until); } }

@@ -40,10 +40,7 @@ namespace UnityEngine
         public static float timeScale = 1f;
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
-        public static float fixedDeltaTime = Step;
-        public static float unscaledDeltaTime { get { return Step; } }
         public static float realtimeSinceStartup { get; private set; }
-        public static int frameCount { get { return Engine.frameCount; } }
 
         internal static void Advance()
         {
@@ -57,9 +54,7 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Engine.Print("[log] " + message); }
-        public static void LogWarning(object message) { Engine.Print("[warning] " + message); }
         public static void LogError(object message) { Engine.Print("[error] " + message); }
-        public static void LogException(Exception ex) { Engine.Report(ex); }
     }
 
     public static class Resources

@@ -35,7 +35,6 @@ namespace UnityEngine
 
         public Vector3 up { get { return rotation * Vector3.up; } }
         public Vector3 right { get { return rotation * Vector3.right; } }
-        public Vector3 forward { get { return rotation * Vector3.forward; } }
 
         public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
         public Vector3 InverseTransformPoint(Vector3 p)
@@ -43,10 +42,8 @@ namespace UnityEngine
             Vector3 s = lossyScale, q = Quaternion.Inverse(rotation) * (p - position);
             return new Vector3(s.x == 0 ? 0 : q.x / s.x, s.y == 0 ? 0 : q.y / s.y, s.z == 0 ? 0 : q.z / s.z);
         }
-        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 
         public Transform parent { get { return parentT; } set { SetParent(value, true); } }
-        public void SetParent(Transform newParent) { SetParent(newParent, true); }
         public void SetParent(Transform newParent, bool worldPositionStays)
         {
             if (newParent == parentT) return;
@@ -69,10 +66,8 @@ namespace UnityEngine
         }
 
         public Transform root { get { Transform t = this; while (t.parentT != null) t = t.parentT; return t; } }
-        public int childCount { get { return children.Count; } }
         public int GetChildCount() { return children.Count; }
         public Transform GetChild(int index) { return children[index]; }
-        public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
 
         public Transform Find(string path)
         {
@@ -97,7 +92,6 @@ namespace UnityEngine
             else rotation = q * rotation;
         }
         public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-        public void LookAt(Vector3 target) { Vector3 d = target - position; rotation = Quaternion.Euler(0, 0, Mathf.Atan2(d.y, d.x) * Mathf.Rad2Deg); }
 
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
     }

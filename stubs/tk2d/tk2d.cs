@@ -78,8 +78,6 @@ public class tk2dSpriteAnimator : MonoBehaviour
     bool playing;
 
     public tk2dBaseSprite Sprite { get { return GetComponent<tk2dBaseSprite>(); } }
-    public tk2dSpriteAnimationClip CurrentClip { get { return current; } }
-    public bool Playing { get { return playing; } }
     public bool IsPlaying(string name) { return playing && current != null && current.name == name; }
     public float ClipFps { get { return fps; } set { fps = value; } }
 
