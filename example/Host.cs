@@ -137,19 +137,26 @@ public static class Host
         return k != null ? k.text : null;
     }
 
-    /// <summary>The active objects on screen with a sprite, a text or a button.</summary>
-    static void Show()
+    /// <summary>The active objects a player can see: not scaled to nothing, and on the screen.</summary>
+    static IEnumerable<KeyValuePair<GameObject, Vector3>> OnScreen()
     {
         Camera cam = Camera.main;
         foreach (GameObject go in Engine.Live().Where(g => g.activeInHierarchy))
         {
             Vector3 scale = go.transform.lossyScale;
-            if (scale.x == 0 || scale.y == 0) continue;
-            string d = Describe(go);
-            if (d == "") continue;
             Vector3 s = cam != null ? cam.WorldToScreenPoint(go.transform.position) : go.transform.position;
-            if (s.x < -100 || s.x > Screen.width + 100 || s.y < -100 || s.y > Screen.height + 100) continue;
-            Engine.Print(string.Format(inv, "  {0} @({1:F0},{2:F0}) {3}", go.name, s.x, s.y, d));
+            if (scale.x != 0 && scale.y != 0 && s.x >= -100 && s.x <= Screen.width + 100 && s.y >= -100 && s.y <= Screen.height + 100)
+                yield return new KeyValuePair<GameObject, Vector3>(go, s);
+        }
+    }
+
+    /// <summary>The objects on screen with a sprite, a text or a button.</summary>
+    static void Show()
+    {
+        foreach (var seen in OnScreen())
+        {
+            string d = Describe(seen.Key);
+            if (d != "") Engine.Print(string.Format(inv, "  {0} @({1:F0},{2:F0}) {3}", seen.Key.name, seen.Value.x, seen.Value.y, d));
         }
     }
 
@@ -157,7 +164,7 @@ public static class Host
     public static void PrintTexts()
     {
         var seen = new HashSet<int>();
-        foreach (GameObject go in Engine.Live().Where(g => g.activeInHierarchy))
+        foreach (GameObject go in OnScreen().Select(o => o.Key))
         {
             string text = TextOf(go);
             if (text == null) continue;
