@@ -80,7 +80,7 @@ static class CharaSelectScene
         Z(Make.Button("AbilityOk", select.abilityDialog.transform, 0, -10, select, "ClickAbilityOk"), -0.1f);
 
         select.unlocklanguage = Unlock(root, select);
-        select.helpScene = TitleScene.Help(root, cam, select);
+        select.helpScene = TitleScene.Help(root);
         select.helpScene.titleFlg = false;
     }
 

@@ -36,13 +36,13 @@ static class TitleScene
         tips.title_base = title;
         tips.text_text = new[] { Make.Text("TipsTitle", tips.transform, 0, 4), Make.Text("TipsText", tips.transform, 0, -2) };
 
-        title.helpScene = Help(root, cam, title);
+        title.helpScene = Help(root);
         ScrollRows(root);
         Characters(root);
     }
 
     /// <summary>The paged help: a frame (its box keeps taps off the scene behind) with four pages, their tabs and the next button.</summary>
-    public static HelpScene Help(Transform root, Camera cam, Component owner)
+    public static HelpScene Help(Transform root)
     {
         HelpScene help = Make.Add<HelpScene>("HelpScene", root, 0, 0, -5);
         help.frame = Make.Sprite("HelpFrame", help.transform, 0, 0, "help_frame").gameObject;
