@@ -9,6 +9,7 @@ using UnityEngine;
 static partial class GameScene
 {
     const float PartWidth = 133.35f;
+
     public static void Build()
     {
         Make.Managers();
@@ -33,9 +34,6 @@ static partial class GameScene
         touch.rival = rival;
         touch.playerOb = player.gameObject;
         player.touchiandmouse = touch;
-        touch.chalk_line_manager = Make.Add<ChalkLineManager>("ChalkLineManager");
-        touch.chalk_line_manager.line_gauge = gauge;
-        touch.chalk_line_manager.touch_and_mouse = touch;
         Make.Button("PauseButton", ui, 60, 32, touch, "PauseButtonClick", 6, 6);
         Make.Button("EraserButton", ui, 60, 22, touch, "ClickEraserBt", 6, 6);
         Make.Button("RestartButton", ui, 60, 12, touch, "ClickRestert", 6, 6);
