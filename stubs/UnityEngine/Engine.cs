@@ -254,13 +254,6 @@ namespace UnityEngine
         internal static Object Instantiate(Object original, Vector3? position, Quaternion? rotation)
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
-            if (!(original is GameObject) && !(original is Component))
-            {
-                Object copy = (Object)Activator.CreateInstance(original.GetType(), true);
-                foreach (FieldInfo f in Fields(original.GetType())) f.SetValue(copy, f.GetValue(original));
-                copy.name = original.name + "(Clone)";
-                return copy;
-            }
             GameObject src = original as GameObject ?? ((Component)original).go;
             var map = new Dictionary<Object, Object>();
             var pairs = new List<KeyValuePair<Component, Component>>();

@@ -34,7 +34,6 @@ namespace UnityEngine
         public RigidbodyConstraints constraints;
         internal Vector3 acceleration;
 
-        public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
         public void AddForce(Vector3 force, ForceMode mode)
         {
             switch (mode)
