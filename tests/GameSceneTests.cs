@@ -65,6 +65,7 @@ public class GameSceneTests : GameTest
         Assert.Equal(score + (int)(chalk * 100), player.score.score);
         Assert.True(Find<Result>("Result").gameObject.activeSelf);
         Assert.Equal(Result.RESULT_TYPE.GAME_CLEAR, Find<Result>("Result").GetResultType());
+        Assert.All("goal", l => Assert.Equal(Vector3.one, Find<Transform>("Goal_" + l).localScale));
     }
 
     static DrawLineObject[] Lines() { return GameObject.Find("Lines").GetComponentsInChildren<DrawLineObject>(); }
@@ -110,6 +111,7 @@ public class GameSceneTests : GameTest
         Stage(1, 2);
         Run("wait 150");
         Assert.Equal(Player.STATE_START, player.PlayerState);
+        Assert.Equal(GameObject.Find("AreaAnchor").transform.position, GameObject.Find("AreaName1").transform.position);
         Run("wait 100");
         Assert.Equal(Player.STATE_NORMAL, player.PlayerState);
         Assert.True(Find<Rival>("Rival").GetComponent<Rigidbody>().velocity.x > 0);

@@ -96,6 +96,16 @@ public class ResultTests : GameTest
     }
 
     [Fact]
+    public void AClearJustUnderAStarsScoreShowsAndSavesNoStarWhateverTheDistance()
+    {
+        Stage(1, 2, 75); // 75 stocked and the full chalk's 100: 175, one under the first star of 1-2
+        Clear();
+        Assert.Equal("175", Text("ResultScore"));
+        Assert.Equal(0, Pref("DEFINE_STAR_1_2"));
+        Assert.Empty(Find<ResultStar>("ResultStar").GetComponentsInChildren<tk2dSprite>());
+    }
+
+    [Fact]
     public void ABonusClearSavesNoStars()
     {
         Stage(8, 1, 400);
@@ -129,7 +139,7 @@ public class ResultTests : GameTest
     [InlineData(true, "画面はじに行くとやられてしまうぞ！")]
     public void AGameOverTipNamesTheCauseOfDeath(bool leftBehind, string tip)
     {
-        UnityEngine.Random.InitState(3); // a run whose roll keeps the pitfall tip: one fall in three hints at another character
+        UnityEngine.Random.InitState(2); // a run whose roll keeps the pitfall tip: one fall in three hints at another character
         Stage(1, 2);
         Run("wait 20");
         if (leftBehind) player.transform.position += new Vector3(-60, 0, 0);

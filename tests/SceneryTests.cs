@@ -33,6 +33,21 @@ public class SceneryTests : GameTest
     }
 
     [Fact]
+    public void EachLoadChoosesOneTimeOfDayNoonOnTheFirstStageAndShowsOnlyItsObjects()
+    {
+        string[] times = { "noon", "evening", "night" };
+        foreach (int stage in new[] { 1, 2 })
+        {
+            PlayerPrefs.SetInt("SELECT_AREA", 1);
+            PlayerPrefs.SetInt("SELECT_STAGE", stage);
+            Load("GameScene");
+            int sky = PlayerPrefs.GetInt("SKY_KIND");
+            Assert.Contains(sky, stage == 1 ? new[] { 0 } : new[] { 1, 2 }); // another stage: not the last run's time
+            Assert.Equal(new[] { "TimeZone_" + times[sky] }, Engine.Live().Where(g => g.name.StartsWith("TimeZone_") && g.activeInHierarchy).Select(g => g.name));
+        }
+    }
+
+    [Fact]
     public void TheCaveDarknessClearsWhenTheRunIsOver()
     {
         PlayerPrefs.SetInt("SELECT_AREA", 4);

@@ -108,6 +108,26 @@ public class StageSelectTests : GameTest
     }
 
     [Fact]
+    public void TheBonusBoardCountsToTheNearestWindowNotToOneUsedToday()
+    {
+        int offset = (21 - DateTime.UtcNow.Hour + 36) % 24 - 12; // a clock at 21:xx local time
+        Environment.SetEnvironmentVariable("TZ", "Etc/GMT" + (offset > 0 ? "-" : "+") + Math.Abs(offset));
+        TimeZoneInfo.ClearCachedData();
+        try
+        {
+            PlayerPrefs.SetString("DEFINE_BONUS_LAST", DateTime.Today.AddHours(7).AddMinutes(10).ToString());
+            Load("StageSelect");
+            Run("wait 60");
+            Assert.Equal(((int)(DateTime.Today.AddHours(36) - DateTime.Now).TotalHours).ToString("D2"), Text("BonusHour"));
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("TZ", null);
+            TimeZoneInfo.ClearCachedData();
+        }
+    }
+
+    [Fact]
     public void BonusStartsInsideItsHour()
     {
         int h = DateTime.Now.Hour;

@@ -218,7 +218,7 @@ static partial class GameScene
         {
             GameClearDate letter = Make.Sprite("Goal_" + letters[i], clear.transform, -15 + i * 10, 0, "goal_" + letters[i]).gameObject.AddComponent<GameClearDate>();
             letter.goalParticle = Make.Add<ParticleSystem>("GoalLetterParticle", letter.transform);
-            letter.No = i;
+            letter.No = i + 1;
             letter.goalTime = 0.2f * i;
             Make.Set(clear, "goalDate_" + letters[i], letter);
         }
@@ -261,8 +261,8 @@ static partial class GameScene
 
         DispStage banner = Make.Add<DispStage>("DispStage", ui, 0, 0);
         banner.startSignal = signal;
-        banner.areaList = Enumerable.Range(1, 8).Select(i => Make.Sprite("AreaName" + i, banner.transform, -20, 10, "area_" + i).gameObject).ToArray();
         banner.areaFrame = Make.Sprite("AreaFrame", banner.transform, -20, 10, "area_frame").gameObject;
+        banner.areaList = Enumerable.Range(1, 8).Select(i => Make.Sprite("AreaName" + i, banner.areaFrame.transform, 0, 0, "area_" + i).gameObject).ToArray();
         banner.stageFrame = Make.Sprite("StageFrame", banner.transform, 20, 10, "stage_frame").gameObject;
         banner.stageObject = Make.Obj("StageNumber", banner.stageFrame.transform);
         banner.stageText = Make.Text("StageText", banner.stageObject.transform, 0, 0);

@@ -12,6 +12,10 @@ public class Sky : MonoBehaviour{
 	public Sprite orange;
 	public Sprite black;
 
+	private void Awake(){
+		ChangeSky();
+	}
+
 	private void Start(){
 		int skyKind = PlayerPrefs.GetInt( "SKY_KIND", -1);
 		switch( skyKind ){

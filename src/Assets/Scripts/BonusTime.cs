@@ -163,8 +163,8 @@ public class BonusTime : MonoBehaviour {
 		for (int i = 0; i < bonusTime.Length; i++) {
 			TimeSpan Limit2 = bonusTime[i] - nowTime;
 
-			if (atoHour > Limit2.Hours) {
-				atoHour = Limit2.Hours;
+			if (atoHour > Limit2.TotalHours) {
+				atoHour = Limit2.TotalHours;
 				sa = Limit2;
 				nextHour = bonusTime[i].Hour;
 				nextMinute = bonusMinuteList[i];

@@ -282,7 +282,7 @@ public class Result : MonoBehaviour {
             {
                 // 星を表示
                 resultStar.gameObject.SetActive(true);
-                resultStar.SetStarInvoke((int)total_point_float, 4.7f);
+                resultStar.SetStarInvoke((int)score_float, 4.7f);
             }
 
             // タイトル拡大
