@@ -13,7 +13,7 @@ public static class Host
     static readonly Dictionary<tk2dBaseSprite, string> watched = new Dictionary<tk2dBaseSprite, string>();
     static readonly CultureInfo inv = CultureInfo.InvariantCulture;
 
-    /// <summary>Registers the four scenes and loads the first one.</summary>
+    /// <summary>Registers the scenes and loads the first one.</summary>
     public static void Start(string scene = "Title")
     {
         Engine.Reset();
@@ -23,6 +23,7 @@ public static class Host
         Engine.RegisterLevel("CharaSelect", CharaSelectScene.Build);
         Engine.RegisterLevel("StageSelect", StageSelectScene.Build);
         Engine.RegisterLevel("GameScene", GameScene.Build);
+        Engine.RegisterLevel("TimeTest", TimeTestScene.Build);
         Application.LoadLevel(scene);
         Frames(1);
     }

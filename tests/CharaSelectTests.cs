@@ -42,6 +42,14 @@ public class CharaSelectTests : GameTest
     }
 
     [Fact]
+    public void ADragOverAnOpenDialogDoesNotScrollTheListBehindIt()
+    {
+        Open();
+        Run("tap IconAd", "drag 317 200 317 450 10", "wait 30");
+        Assert.Equal(0, PlayerPrefs.GetInt("SELECT_CHARA_DATA"));
+    }
+
+    [Fact]
     public void TheWalletShowsThePointsAndAllSavedStars()
     {
         PlayerPrefs.SetInt("DEFINE_STAR_1_1", 3);

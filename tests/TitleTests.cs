@@ -56,6 +56,8 @@ public class TitleTests : GameTest
         Run("key Escape", "wait 20");
         Assert.False(help.frame.activeSelf);
         Assert.DoesNotContain("Bead", Output);
+        Run("tap HelpButton", "wait 20", "tap HelpCloseButton", "wait 30");
+        Assert.False(help.frame.activeSelf);
         Run("key Escape");
         Assert.Contains("[ad] Bead 480 ad", Output);
     }

@@ -41,7 +41,7 @@ static class TitleScene
         Characters(root);
     }
 
-    /// <summary>The paged help: a frame (its box keeps taps off the scene behind) with four pages, their tabs and the next button.</summary>
+    /// <summary>The paged help: a frame (its box keeps taps off the scene behind) with four pages, their tabs, the next and close buttons.</summary>
     public static HelpScene Help(Transform root)
     {
         HelpScene help = Make.Add<HelpScene>("HelpScene", root, 0, 0, -5);
@@ -57,6 +57,7 @@ static class TitleScene
             help.helpPage[i] = page;
         }
         Make.Button("HelpNextButton", help.frame.transform, 25, -25, help, "ClickNextPage");
+        Make.Button("HelpCloseButton", help.frame.transform, 45, 25, help, "Close");
         return help;
     }
 

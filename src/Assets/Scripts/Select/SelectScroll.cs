@@ -43,7 +43,9 @@ public class SelectScroll : MonoBehaviour {
 	}
 
 	void Update(){
-		if( mScrollFlg && Input.GetMouseButtonDown( 0 ) ){
+		// 手前のダイアログではなくリストに当たったタッチだけでドラッグを始める
+		RaycastHit hit;
+		if( mScrollFlg && Input.GetMouseButtonDown( 0 ) && Physics.Raycast( Camera.main.ScreenPointToRay( Input.mousePosition ), out hit ) && hit.collider.GetComponentInParent<SelectScroll>() == this ){
 			mDragFlg = true;
 			mTouchY = PointerY();
 		}
