@@ -133,9 +133,7 @@ public static class Host
     static string TextOf(GameObject go)
     {
         TextMesh t = go.GetComponent<TextMesh>();
-        if (t != null) return t.text;
-        tk2dTextMesh k = go.GetComponent<tk2dTextMesh>();
-        return k != null ? k.text : null;
+        return t != null ? t.text : null;
     }
 
     /// <summary>The active objects a player can see: not scaled to nothing, and on the screen.</summary>

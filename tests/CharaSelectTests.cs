@@ -54,6 +54,7 @@ public class CharaSelectTests : GameTest
     {
         PlayerPrefs.SetInt("DEFINE_STAR_1_1", 3);
         PlayerPrefs.SetInt("DEFINE_STAR_4_5", 2);
+        PlayerPrefs.SetInt("DEFINE_STAR_7_1", 3); // endless keeps no stars of its own: not counted
         Open(1234);
         Assert.Equal("1234P", Text("PointText"));
         Assert.Equal("5K", Text("StarText"));

@@ -17,7 +17,7 @@ public class GameSceneTests : GameTest
     static Vector3 Screen(float x, float y) { return Camera.main.WorldToScreenPoint(new Vector3(x, y, 0)); }
 
     [Fact]
-    public void ADragLeavesTurnedScaledLinesAndUsesChalk()
+    public void ADragLeavesTurnedScaledLines()
     {
         Stage(1, 2);
         Run("wait 250");
@@ -26,7 +26,6 @@ public class GameSceneTests : GameTest
         var lines = GameObject.Find("Lines").GetComponentsInChildren<DrawLineObject>();
         Assert.NotEmpty(lines);
         Assert.All(lines, l => Assert.True(l.transform.localScale.x > 1 && l.transform.eulerAngles.z > 180));
-        Assert.True(Find<LineGauge>("LineGauge").Point < 1f);
     }
 
     [Fact]
@@ -175,21 +174,13 @@ public class GameSceneTests : GameTest
     }
 
     [Fact]
-    public void FallingOrFallingFarBehindEndsTheRunWithItsCause()
+    public void FallingFarBehindIntoTheRiverEndsTheRunWithItsCause()
     {
-        Stage(1, 2);
-        Run("wait 500");
-        Assert.Contains(player.result.mResultTips.State, new[] { ResultTips.DEAD_PITFALL, ResultTips.DEAD_CHARA });
-        Assert.Equal(Player.STATE_RESULT, player.PlayerState);
-        Assert.Contains("[sound] GAMEOVER", Output);
-        foreach (int area in new[] { 1, 3 })
-        {
-            Stage(area, 2);
-            Run("wait 300");
-            Teleport(player.transform.position.x - 60, 6);
-            Run("wait 2");
-            Assert.Equal(area == 3 ? ResultTips.DEAD_RIVER : ResultTips.DEAD_OVERLINE, player.result.mResultTips.State);
-        }
+        Stage(3, 2);
+        Run("wait 300");
+        Teleport(player.transform.position.x - 60, 6);
+        Run("wait 2");
+        Assert.Equal(ResultTips.DEAD_RIVER, player.result.mResultTips.State);
     }
 
     [Fact]

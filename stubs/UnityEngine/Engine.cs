@@ -12,7 +12,7 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        internal class Timer { public string method; public float at; public float repeat; }
+        internal class Timer { public string method; public float at; }
 
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Component> pendingAwake = new List<Component>();
@@ -411,7 +411,7 @@ namespace UnityEngine
         // ---- coroutines and timers ----
         internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string name)
         {
-            var co = new Coroutine { owner = mb, routine = routine, methodName = name, lastFrame = frameCount };
+            var co = new Coroutine { methodName = name, lastFrame = frameCount };
             co.stack.Push(routine);
             mb.coroutines.Add(co);
             Resume(co);
@@ -457,7 +457,7 @@ namespace UnityEngine
             foreach (Timer t in mb.invokes.ToList())
             {
                 if (t.at > Time.time + 1e-6f || !mb.invokes.Contains(t)) continue;
-                if (t.repeat < 0) mb.invokes.Remove(t); else t.at += Math.Max(t.repeat, 0.02f);
+                mb.invokes.Remove(t);
                 Call(mb, t.method, null);
             }
         }

@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum KeyCode { None, Escape, Space, Return, Q, W, S, A, D }
+    public enum KeyCode { Escape, Space, Q, W, S }
 
     public static class Input
     {

@@ -148,7 +148,6 @@ namespace UnityEngine
 
         public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             if (!activeInHierarchy) return;
@@ -164,7 +163,6 @@ namespace UnityEngine
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public Collider collider { get { return GetComponent<Collider>(); } }
         public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-        public Camera camera { get { return GetComponent<Camera>(); } }
     }
 
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
@@ -193,7 +191,7 @@ namespace UnityEngine
         public Renderer renderer { get { return go.renderer; } }
         public Collider collider { get { return go.collider; } }
         public AudioSource audio { get { return go.audio; } }
-        public Camera camera { get { return go.camera; } }
+        public Camera camera { get { return GetComponent<Camera>(); } }
     }
 
     public class Behaviour : Component
@@ -227,23 +225,14 @@ namespace UnityEngine
             return result is IEnumerator e ? Engine.StartCoroutine(this, e, methodName) : null;
         }
         public void StopCoroutine(string methodName) { foreach (Coroutine c in coroutines.Where(c => c.methodName == methodName)) c.done = true; }
-        public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in coroutines.Where(c => c.routine == routine)) c.done = true; }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-        public void StopAllCoroutines() { foreach (Coroutine c in coroutines) c.done = true; }
 
-        public void Invoke(string methodName, float time) { invokes.Add(new Engine.Timer { method = methodName, at = Time.time + time, repeat = -1 }); }
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { invokes.Add(new Engine.Timer { method = methodName, at = Time.time + time, repeat = repeatRate }); }
-        public void CancelInvoke() { invokes.Clear(); }
-        public void CancelInvoke(string methodName) { invokes.RemoveAll(t => t.method == methodName); }
-        public bool IsInvoking(string methodName) { return invokes.Any(t => t.method == methodName); }
+        public void Invoke(string methodName, float time) { invokes.Add(new Engine.Timer { method = methodName, at = Time.time + time }); }
     }
 
     public class YieldInstruction { }
 
     public sealed class Coroutine : YieldInstruction
     {
-        internal MonoBehaviour owner;
-        internal IEnumerator routine;
         internal string methodName;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal bool done;

@@ -127,18 +127,13 @@ namespace UnityEngine
     public class Collision
     {
         public Collider collider;
-        public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
-        public GameObject gameObject { get { Rigidbody r = rigidbody; return r != null ? r.gameObject : collider.gameObject; } }
-        public Transform transform { get { return gameObject.transform; } }
+        public GameObject gameObject { get { Rigidbody r = collider.attachedRigidbody; return r != null ? r.gameObject : collider.gameObject; } }
     }
 
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
         public float distance;
-        public Transform transform { get { return collider == null ? null : collider.transform; } }
-        public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
     }
 
     public static class Physics
@@ -178,8 +173,7 @@ namespace UnityEngine
 
         internal static RaycastHit Hit(Collider c, Ray ray)
         {
-            Vector3 p = new Vector3(ray.origin.x, ray.origin.y, c.transform.position.z);
-            return new RaycastHit { collider = c, point = p, distance = Mathf.Abs(p.z - ray.origin.z) };
+            return new RaycastHit { collider = c, distance = Mathf.Abs(c.transform.position.z - ray.origin.z) };
         }
 
         static List<Collider> All()

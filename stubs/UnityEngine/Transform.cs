@@ -5,8 +5,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum Space { World, Self }
-
     public class Transform : Component, IEnumerable
     {
         internal Transform parentT;
@@ -81,16 +79,9 @@ namespace UnityEngine
         }
         public Transform FindChild(string name) { return Find(name); }
 
-        public void Translate(Vector3 v) { Translate(v, Space.Self); }
-        public void Translate(Vector3 v, Space space) { position += space == Space.Self ? rotation * v : v; }
+        public void Translate(Vector3 v) { position += rotation * v; }
         public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-        public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
-        public void Rotate(Vector3 eulers, Space space)
-        {
-            Quaternion q = Quaternion.Euler(eulers);
-            if (space == Space.Self) localRot = localRot * q;
-            else rotation = q * rotation;
-        }
+        public void Rotate(Vector3 eulers) { localRot = localRot * Quaternion.Euler(eulers); }
         public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }

@@ -8,7 +8,7 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-    public enum EaseType { linear, easeInQuad, easeOutQuad, easeInOutQuad, easeInCubic, easeOutCubic, easeInOutCubic, easeOutExpo, easeInBack, easeOutBack, easeOutBounce, spring }
+    public enum EaseType { linear, easeOutQuad, easeOutCubic, easeOutExpo, easeInBack, easeOutBack, easeOutBounce }
     public enum LoopType { none, loop, pingPong }
 
     public static class PARAM_LIST
@@ -151,12 +151,8 @@ public class iTween : MonoBehaviour
         const float s = 1.70158f;
         switch (type)
         {
-            case EaseType.easeInQuad: return t * t;
             case EaseType.easeOutQuad: return t * (2f - t);
-            case EaseType.easeInOutQuad: return t < 0.5f ? 2f * t * t : -1f + (4f - 2f * t) * t;
-            case EaseType.easeInCubic: return t * t * t;
             case EaseType.easeOutCubic: { float u = t - 1f; return u * u * u + 1f; }
-            case EaseType.easeInOutCubic: return t < 0.5f ? 4f * t * t * t : (t - 1f) * (2f * t - 2f) * (2f * t - 2f) + 1f;
             case EaseType.easeOutExpo: return t >= 1f ? 1f : 1f - (float)Math.Pow(2, -10f * t);
             case EaseType.easeInBack: return t * t * ((s + 1f) * t - s);
             case EaseType.easeOutBack: { float u = t - 1f; return u * u * ((s + 1f) * u + s) + 1f; }
@@ -165,7 +161,6 @@ public class iTween : MonoBehaviour
                 if (t < 2f / 2.75f) { t -= 1.5f / 2.75f; return 7.5625f * t * t + 0.75f; }
                 if (t < 2.5f / 2.75f) { t -= 2.25f / 2.75f; return 7.5625f * t * t + 0.9375f; }
                 t -= 2.625f / 2.75f; return 7.5625f * t * t + 0.984375f;
-            case EaseType.spring: return t + Mathf.Sin(t * Mathf.PI * 2.5f) * (1f - t) * 0.2f;
             default: return t;
         }
     }

@@ -70,7 +70,6 @@ public class tk2dSpriteAnimator : MonoBehaviour
     public tk2dSpriteAnimation Library;
     public string defaultClip;
     public bool playAutomatically;
-    public Action<tk2dSpriteAnimator, tk2dSpriteAnimationClip> AnimationCompleted;
 
     tk2dSpriteAnimationClip current;
     float clipTime;
@@ -111,7 +110,6 @@ public class tk2dSpriteAnimator : MonoBehaviour
         {
             ShowFrame(current.frames.Length - 1);
             playing = false;
-            if (AnimationCompleted != null) AnimationCompleted(this, current);
             return;
         }
         ShowFrame(frame % current.frames.Length);
