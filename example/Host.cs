@@ -122,6 +122,7 @@ public static class Host
         {
             parts.Add("sprite=" + sprite.CurrentSprite.name);
             if (sprite.color != Color.white) parts.Add("color=" + sprite.color);
+            if (go.transform.localScale != Vector3.one) parts.Add("scale=" + go.transform.localScale.x.ToString("0.##", inv));
         }
         string text = TextOf(go);
         if (text != null) parts.Add("text=\"" + text.Replace("\r", "").Replace("\n", " / ") + "\"");

@@ -39,6 +39,7 @@ public class GamePiecesTests : GameTest
     [InlineData("Icicle 240 20", 5)]
     [InlineData("Eraser 230 6", 6)]
     [InlineData("Arrow 250 10", 4)]
+    [InlineData("ArrowFiger 250 10", 4)]
     public void AHazardEndsTheRunWithItsCause(string place, int cause)
     {
         Start();
@@ -108,6 +109,7 @@ public class GamePiecesTests : GameTest
     [Theory]
     [InlineData("BigRock 245 45", 0)]
     [InlineData("Arrow 300 14", 60)]
+    [InlineData("ArrowFiger 300 14", 0)]
     public void ADrawnLineStopsARockOrAnArrow(string hazard, int wait)
     {
         Start();
@@ -116,5 +118,58 @@ public class GamePiecesTests : GameTest
         Run("wait 200");
 
         Assert.Equal(Player.STATE_NORMAL, player.PlayerState);
+    }
+
+    [Theory]
+    [InlineData("TrampolineMap 240 1")]
+    [InlineData("TrampolineAlbelio 240 1")]
+    public void ATrampolineThrowsTheRunnerUp(string trampoline)
+    {
+        Start();
+        Run("place " + trampoline, "wait 120");
+
+        Assert.Contains("[sound] TRAMPOLINE", Output);
+        Assert.True(player.transform.position.y > 30);
+    }
+
+    [Fact]
+    public void ASmallPartKeepsTheRunnerSmallPastTheSmallItem()
+    {
+        Start();
+        Run("place Small 225 6", "place CharacterSmall 230 0", "place BreakBlock 262 15", "wait 400");
+
+        Assert.Equal(0.6f, player.transform.localScale.x, 3);
+    }
+
+    [Fact]
+    public void ALogSwimsLeftPushingTheRunnerBack()
+    {
+        Start();
+        Run("place Maruta 262 8", "wait 210");
+
+        Assert.True(player.transform.position.x < 240);
+    }
+
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void MagicKnocksTheRunnerBackUnlessALineStopsIt(bool line)
+    {
+        Start();
+        Run("place BreakBlock 262 15", "wait 110", "place EnemyAttack 330 10");
+        if (line) DragWorld(285, 30, 280, 0);
+        float least = player.transform.position.x;
+        for (int i = 0; i < 90; i++, Run("wait 1")) least = Mathf.Min(least, player.transform.position.x);
+
+        Assert.Equal(line, least > 253);
+    }
+
+    [Fact]
+    public void ARivalTriggerThrowsTheRivalOverTheGap()
+    {
+        Start();
+        Run("place RivalAction 250 10", "wait 140");
+
+        Assert.True(Find<Rival>("Rival").transform.position.y > 20);
     }
 }

@@ -1,7 +1,8 @@
-// GameScene, part: the pickups and hazards that `place` copies into the running course (the blank map parts lack
-// them), each built as its prefab was: the game's component, sprite, collider, tag and the children its code finds.
+// GameScene, part: the pickups, gimmicks and hazards that `place` copies into the running course (the blank map parts
+// lack them), each built as its prefab was: the game's component, sprite, collider, tag and the children its code finds.
 // A copy goes under the map part nearest that point, as the parts held them (and under the name they gave it): the
-// code of several (Arrow, Eraser, BubbleSc; BigRock and Icicle one level down) takes the player from the MapParts above.
+// code of several (Arrow, Eraser, BubbleSc, CharacterSmall, EnemyAttack and its magic; BigRock and Icicle one level
+// down) takes the player from the MapParts above.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -81,6 +82,25 @@ static partial class GameScene
         Eraser eraser = Piece<Eraser>("Eraser", null, 12, 8);
         Make.Sprite("EraserMesh", eraser.transform, 0, 0, "eraser");
         eraser.gameObject.AddComponent<Rigidbody>().useGravity = false;
+
+        Piece<Trampoline_Map>("TrampolineMap", "trampoline_map", 10, 2).gameObject.AddComponent<tk2dSpriteAnimator>().defaultClip = "trampoline_map";
+        Piece<Tranpoline_Albelio>("TrampolineAlbelio", "Jump0", 10, 2);
+        Piece<CharacterSmall>("CharacterSmall", null, 0, 0);
+        Piece<MarutaObj>("Maruta", "maruta", 16, 4, false);
+        ArrowFiger finger = Piece<ArrowFiger>("ArrowFiger", "arrow", 8, 2);
+        finger.gameObject.AddComponent<tk2dSpriteAnimator>();
+        finger.gameObject.AddComponent<Rigidbody>().useGravity = false;
+        Make.Set(finger, "SPEED", 1f);
+        Piece<RivalAction>("RivalAction", null, 4, 30).Move = new Vector2(30, 60);
+        MagicObj magic = Make.Sprite("Magic", null, 0, 0, "magic").gameObject.AddComponent<MagicObj>();
+        SphereCollider ball = magic.gameObject.AddComponent<SphereCollider>();
+        ball.radius = 2;
+        ball.isTrigger = true;
+        Kinematic(magic.gameObject);
+        Make.Set(magic, "attackEffect", Engine.Prefab(Make.Add<ParticleSystem>("MagicEffect").gameObject));
+        Make.Set(magic, "aroundEffect", Engine.Prefab(Make.Add<ParticleSystem>("MagicAround").gameObject));
+        Make.Set(magic, "knockBackPower", 60f);
+        Piece<EnemyAttack>("EnemyAttack", "enemy_attack", 0, 0).magic = Engine.Prefab(magic.gameObject);
 
         foreach (GameObject go in placeables.Values) Engine.Prefab(go);
     }
