@@ -456,7 +456,7 @@ namespace UnityEngine
             if (mb.destroyed || !mb.go.activeInHierarchy) return;
             foreach (Timer t in mb.invokes.ToList())
             {
-                if (t.at > Time.time + 1e-6f || !mb.invokes.Contains(t)) continue;
+                if (t.at > Time.time + 1e-6f) continue;
                 mb.invokes.Remove(t);
                 Call(mb, t.method, null);
             }
