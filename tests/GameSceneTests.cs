@@ -67,6 +67,22 @@ public class GameSceneTests : GameTest
         Assert.All("goal", l => Assert.Equal(Vector3.one, Find<Transform>("Goal_" + l).localScale));
     }
 
+    [Fact]
+    public void AtTheGoalSevenOtherCharactersThanTheRunnerAndTheRivalHop()
+    {
+        Stage(1, 2);
+        Run("wait 250");
+        Teleport(1250, 8);
+        Run("wait 60");
+        var charas = Enumerable.Range(1, 7).Select(i => Find<tk2dSprite>("GoalChara" + i)).ToArray();
+        string[] names = charas.Select(c => c.CurrentSprite.name).ToArray();
+        Assert.Equal(7, names.Distinct().Count(n => n.StartsWith("chara_")));
+        Assert.DoesNotContain(names, n => n.StartsWith(player.playerspname) || n.StartsWith(Find<Rival>("Rival").rivalspname));
+        float[] heights = charas.Select(c => c.transform.position.y).ToArray();
+        Run("wait 100");
+        Assert.Contains(charas, c => c.transform.position.y != heights[System.Array.IndexOf(charas, c)]);
+    }
+
     static DrawLineObject[] Lines() { return GameObject.Find("Lines").GetComponentsInChildren<DrawLineObject>(); }
 
     [Fact]

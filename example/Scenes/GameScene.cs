@@ -1,7 +1,8 @@
 // Builds "GameScene" from the game's classes: the course (MapManager with the map parts from Resources), the runner
 // (Player) and the rival, touch, chalk drawing and its gauge, the HUD, the stage banner and countdown, the clear and
 // game-over messages, the result, the pause and the tutorial overlay. The map parts are blank but for the floor of
-// the start and goal parts and the goal itself, which the game's code needs; `place` puts pickups and hazards.
+// the start and goal parts, the goal itself, which the game's code needs, and the characters hopping at the goal;
+// `place` puts pickups and hazards.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -169,8 +170,26 @@ static partial class GameScene
         ground.tag = "Floor";
         Make.Box(ground.gameObject, PartWidth, 10);
         part.groundList.Add(ground);
-        if (goal) Make.Add<Goal>("Goal", part.transform, 0, 20);
+        if (goal)
+        {
+            Make.Add<Goal>("Goal", part.transform, 0, 20);
+            GoalCharas(part.transform, Ground(name) + 6);
+        }
         Engine.RegisterResource("StageMapParts/" + name, Engine.Prefab(part));
+    }
+
+    /// <summary>The characters waiting past the goal: GoalChara dresses seven of them as characters other than the runner
+    /// and the rival, from textures named after the twelve characters' sprites ("chara_wagan1"), and each one hops.</summary>
+    static void GoalCharas(Transform part, float y)
+    {
+        GoalChara charas = Make.Add<GoalChara>("GoalChara", part, 12, y);
+        for (int i = 0; i < 7; i++)
+        {
+            GoleChara_Jump chara = Make.Sprite("GoalChara" + (i + 1), charas.transform, i * 8, 0, "chara").gameObject.AddComponent<GoleChara_Jump>();
+            Make.Set(chara, "jumpSpeed", 30f);
+            charas.charaobj.Add(chara.gameObject);
+        }
+        Make.Set(charas, "charaList", CharaStatus.StatusTable.Take(12).Select(c => new Texture2D { name = c.animation + "1" }).ToList());
     }
 
     static LineGauge Gauge(Transform ui, Player player)
