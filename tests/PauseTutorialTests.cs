@@ -72,4 +72,53 @@ public class PauseTutorialTests : GameTest
         Assert.False(Shown("TutorialPage2(Clone)"));
         Assert.True(player.transform.position.x > x);
     }
+
+    void Page(int kind)
+    {
+        Run("place TutorialPoint" + kind + " 225 10", "wait 90");
+        Assert.True(Shown("TutorialPage" + kind + "(Clone)"));
+    }
+
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void TheArrowPageSetsTheArrowsFlyingAndALineInTheirWayStopsThem(bool blocked)
+    {
+        Stage(1, 1);
+        Run("place ArrowHae1 250 2", "place ArrowHae2 262 12");
+        Page(Tutorial.KIND_ALLOW);
+        Run("drag 662 475 662 155");
+        Assert.False(Shown("TutorialPage1(Clone)"));
+        if (blocked) Run("drag 972 400 972 100 3");
+        Run("wait 60");
+        Assert.Contains("[sound] ARROW", Output);
+        Assert.Equal(blocked, player.PlayerState == Player.STATE_NORMAL);
+        Assert.Equal(blocked ? ResultTips.DEAD_NONE : ResultTips.DEAD_ARROW, player.result.mResultTips.State);
+    }
+
+    [Fact]
+    public void TheGuideShowsOnTheFirstStageAndTheGoalPageClosesOnALateReleaseAndSendsItAway()
+    {
+        Stage(1, 1);
+        Page(8);
+        Assert.True(Shown("TutorialText"));
+        Run("tap 667 375", "wait 1");
+        Assert.True(Shown("TutorialPage8(Clone)"));
+        Run("wait 30", "tap 667 375", "wait 60");
+        int from = Output.Length;
+        Run("show");
+        Assert.DoesNotContain("Tutorial", Output.Substring(from));
+    }
+
+    [Fact]
+    public void TheBigRockPageClosesOnlyOnALineFromStartToEnd()
+    {
+        Stage(1, 1);
+        Page(5);
+        Run("drag 500 300 897 475", "wait 20");
+        Assert.True(Shown("TutorialPage5(Clone)"));
+        Assert.Equal(0, Lines());
+        Run("drag 437 475 897 475");
+        Assert.False(Shown("TutorialPage5(Clone)"));
+    }
 }

@@ -124,26 +124,37 @@ static partial class GameScene
 
     static Tutorial Tutorials(Camera cam, Player player)
     {
-        Tutorial tutorial = Make.Add<Tutorial>("Tutorial", cam.transform, 0, 0, 1);
+        // The guide starts with the scene, before the Tutorial: its own Start hides it first, then StartSignal shows it on 1-1.
+        GameObject root = Make.Obj("Tutorial", cam.transform, 0, 0, 1);
+        TutorialText guide = Make.Add<TutorialText>("TutorialText", root.transform, 0, 25);
+        guide.text = guide.gameObject.AddComponent<tk2dSprite>();
+        guide.text.SetSprite("tutorial_text");
+        Tutorial tutorial = root.AddComponent<Tutorial>();
+        tutorial.tutorialText = guide;
         tutorial.player = player;
         tutorial.fade = Make.Sprite("TutorialFade", tutorial.transform, 0, 0, "fade");
-        tutorial.tutorialText = Make.Add<TutorialText>("TutorialText", tutorial.transform, 0, 25);
-        tutorial.tutorialText.text = tutorial.tutorialText.gameObject.AddComponent<tk2dSprite>();
-        tutorial.tutorialText.text.SetSprite("tutorial_text");
-        // Its pages (Tutorial.KIND_*): chalk and arrow wait for a line drawn from the "start" mark to the "end" mark
-        // (TutorialLine, a hand showing the way), the two star pages for a tap (TutorialStar). The map parts held
-        // the points that show them (tag "Tutorial"); `place TutorialPoint[1-3] X Y` puts one.
-        tutorial.tutorialList = new GameObject[4];
-        for (int k = 0; k < 4; k++)
+        // Its pages: the line pages (chalk, arrow, big rock, enemy) wait for a line drawn from the "start" mark to the
+        // "end" mark, a hand showing the way; the arrow page then sets the arrows ArrowHae1-2 flying. The star pages wait
+        // for a tap, the chalk, drill and goal pages for a release after 0.6 s (the goal page sends the guide away).
+        // The map parts held the points that show them (tag "Tutorial"); `place TutorialPoint[1-8] X Y` puts one.
+        tutorial.tutorialList = new GameObject[9];
+        for (int k = 0; k < 9; k++)
         {
             GameObject page = Make.Sprite("TutorialPage" + k, null, 0, 0, "tutorial_" + k).gameObject;
-            if (k < Tutorial.KIND_STAR)
+            switch (k)
             {
-                Make.Box(Make.Sprite("start", page.transform, -30, 6.5f, "tutorial_start").gameObject, 10, 10);
-                Make.Box(Make.Sprite("end", page.transform, 32, 6.5f, "tutorial_end").gameObject, 10, 10);
-                page.AddComponent<TutorialLine>().hand = Make.Sprite("Hand", page.transform, -30, 6.5f, "tutorial_hand").gameObject;
+                case Tutorial.KIND_CHALK: page.AddComponent<TutorialLine>().hand = Marks(page, -30, 6.5f, 32, 6.5f); break;
+                case Tutorial.KIND_ALLOW:
+                    page.AddComponent<TutorialArrow>().hand = Marks(page, -0.5f, 10, -0.5f, -22);
+                    Make.Set(page.GetComponent<TutorialArrow>(), "ArrowNum", 2);
+                    break;
+                case 4: page.AddComponent<TutorialChalk>().arrow = Make.Sprite("Arrow", page.transform, -55, 0, "tutorial_arrow").gameObject; break;
+                case 5: page.AddComponent<TutorialBigRock>().hand = Marks(page, -23, 10, 23, 10); break;
+                case 6: page.AddComponent<TutorialEnemy>().hand = Marks(page, -30, 6.5f, 52, -4.4f); break;
+                case 7: page.AddComponent<TutorialDrill>(); break;
+                case 8: page.AddComponent<TutorialGoal>(); break;
+                default: page.AddComponent<TutorialStar>(); break;
             }
-            else page.AddComponent<TutorialStar>();
             tutorial.tutorialList[k] = Engine.Prefab(page);
             TutorialPoint point = Make.Add<TutorialPoint>("TutorialPoint");
             point.kind = k;
@@ -154,4 +165,11 @@ static partial class GameScene
         return tutorial;
     }
 
+    /// <summary>The "start" and "end" marks of a line page, and its hand, which sets out from "start".</summary>
+    static GameObject Marks(GameObject page, float x1, float y1, float x2, float y2)
+    {
+        Make.Box(Make.Sprite("start", page.transform, x1, y1, "tutorial_start").gameObject, 10, 10);
+        Make.Box(Make.Sprite("end", page.transform, x2, y2, "tutorial_end").gameObject, 10, 10);
+        return Make.Sprite("Hand", page.transform, x1, y1, "tutorial_hand").gameObject;
+    }
 }

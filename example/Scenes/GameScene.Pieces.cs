@@ -1,7 +1,7 @@
 // GameScene, part: the pickups, gimmicks and hazards that `place` copies into the running course (the blank map parts
 // lack them), each built as its prefab was: the game's component, sprite, collider, tag and the children its code finds.
 // A copy goes under the map part nearest that point, as the parts held them (and under the name they gave it): the
-// code of several (Arrow, Eraser, BubbleSc, CharacterSmall, EnemyAttack and its magic; BigRock and Icicle one level
+// code of several (Arrow, ArrowHae, Eraser, BubbleSc, CharacterSmall, EnemyAttack and its magic; BigRock and Icicle one level
 // down) takes the player from the MapParts above.
 using System.Collections.Generic;
 using System.Linq;
@@ -101,6 +101,8 @@ static partial class GameScene
         Make.Set(magic, "aroundEffect", Engine.Prefab(Make.Add<ParticleSystem>("MagicAround").gameObject));
         Make.Set(magic, "knockBackPower", 60f);
         Piece<EnemyAttack>("EnemyAttack", "enemy_attack", 0, 0).magic = Engine.Prefab(magic.gameObject);
+        // The tutorial's arrows lie still until its arrow page adds ArrowHae to them, found by these names.
+        for (int i = 1; i <= 2; i++) Piece<Rigidbody>("ArrowHae" + i, "arrow", 8, 2).useGravity = false;
 
         foreach (GameObject go in placeables.Values) Engine.Prefab(go);
     }
