@@ -80,7 +80,7 @@ public class GameSceneTests : GameTest
         Assert.DoesNotContain(names, n => n.StartsWith(player.playerspname) || n.StartsWith(Find<Rival>("Rival").rivalspname));
         float[] heights = charas.Select(c => c.transform.position.y).ToArray();
         Run("wait 100");
-        Assert.Contains(charas, c => c.transform.position.y != heights[System.Array.IndexOf(charas, c)]);
+        Assert.Contains(Enumerable.Range(0, 7), i => charas[i].transform.position.y != heights[i]);
     }
 
     static DrawLineObject[] Lines() { return GameObject.Find("Lines").GetComponentsInChildren<DrawLineObject>(); }

@@ -145,8 +145,9 @@ static partial class GameScene
             {
                 case Tutorial.KIND_CHALK: page.AddComponent<TutorialLine>().hand = Marks(page, -30, 6.5f, 32, 6.5f); break;
                 case Tutorial.KIND_ALLOW:
-                    page.AddComponent<TutorialArrow>().hand = Marks(page, -0.5f, 10, -0.5f, -22);
-                    Make.Set(page.GetComponent<TutorialArrow>(), "ArrowNum", 2);
+                    TutorialArrow arrows = page.AddComponent<TutorialArrow>();
+                    arrows.hand = Marks(page, -0.5f, 10, -0.5f, -22);
+                    Make.Set(arrows, "ArrowNum", 2);
                     break;
                 case 4: page.AddComponent<TutorialChalk>().arrow = Make.Sprite("Arrow", page.transform, -55, 0, "tutorial_arrow").gameObject; break;
                 case 5: page.AddComponent<TutorialBigRock>().hand = Marks(page, -23, 10, 23, 10); break;

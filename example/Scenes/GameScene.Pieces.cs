@@ -1,8 +1,8 @@
 // GameScene, part: the pickups, gimmicks and hazards that `place` copies into the running course (the blank map parts
 // lack them), each built as its prefab was: the game's component, sprite, collider, tag and the children its code finds.
 // A copy goes under the map part nearest that point, as the parts held them (and under the name they gave it): the
-// code of several (Arrow, ArrowHae, Eraser, BubbleSc, CharacterSmall, EnemyAttack and its magic; BigRock and Icicle one level
-// down) takes the player from the MapParts above.
+// code of several (Arrow, ArrowHae, Eraser, BubbleSc, CharacterSmall, EnemyAttack and its magic; BigRock and Icicle
+// one level down) takes the player from the MapParts above.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
