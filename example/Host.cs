@@ -12,6 +12,7 @@ public static class Host
     static readonly Dictionary<int, string> shownTexts = new Dictionary<int, string>();
     static readonly Dictionary<tk2dBaseSprite, string> watched = new Dictionary<tk2dBaseSprite, string>();
     static readonly CultureInfo inv = CultureInfo.InvariantCulture;
+    const string Usage = "commands: tap X Y | tap NAME | drag X1 Y1 X2 Y2 [FRAMES] | key NAME | wait N | background | foreground | show | prefs | place NAME X Y | quit";
 
     /// <summary>Registers the scenes and loads the first one.</summary>
     public static void Start(string scene = "Title")
@@ -51,35 +52,42 @@ public static class Host
     {
         string[] a = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
         if (a.Length == 0 || a[0].StartsWith("#")) return true;
-        switch (a[0])
+        try
         {
-            case "tap":
-                Vector3 p;
-                float x, y;
-                if (a.Length == 3 && float.TryParse(a[1], NumberStyles.Float, inv, out x) && float.TryParse(a[2], NumberStyles.Float, inv, out y)) p = new Vector3(x, y);
-                else if (!ScreenPointOf(string.Join(" ", a.Skip(1)), out p)) { Engine.Print("no such object on screen: " + string.Join(" ", a.Skip(1))); return true; }
-                Tap(p);
-                break;
-            case "drag":
-                Drag(new Vector3(F(a[1]), F(a[2])), new Vector3(F(a[3]), F(a[4])), a.Length > 5 ? int.Parse(a[5]) : 10);
-                break;
-            case "key":
-                KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), a[1], true);
-                Input.SetKey(key, true); Frames(1);
-                Input.SetKey(key, false); Frames(1);
-                break;
-            case "wait": Frames(a.Length > 1 ? int.Parse(a[1]) : 1); break;
-            case "background": Engine.ApplicationPause(true); Frames(1); break;
-            case "foreground": Engine.ApplicationPause(false); Frames(1); break;
-            case "show": Show(); break;
-            case "prefs": foreach (var kv in PlayerPrefs.All()) Engine.Print(kv.Key + " = " + kv.Value); break;
-            case "place":
-                GameObject placed = GameScene.Place(a[1], F(a[2]), F(a[3]));
-                if (placed == null) Engine.Print("nothing to place by that name: " + a[1] + " (" + string.Join(", ", GameScene.Placeables) + ")");
-                else Frames(1);
-                break;
-            case "quit": return false;
-            default: Engine.Print("commands: tap X Y | tap NAME | drag X1 Y1 X2 Y2 [FRAMES] | key NAME | wait N | background | foreground | show | prefs | place NAME X Y | quit"); break;
+            switch (a[0])
+            {
+                case "tap":
+                    Vector3 p;
+                    float x, y;
+                    if (a.Length == 3 && float.TryParse(a[1], NumberStyles.Float, inv, out x) && float.TryParse(a[2], NumberStyles.Float, inv, out y)) p = new Vector3(x, y);
+                    else if (!ScreenPointOf(string.Join(" ", a.Skip(1)), out p)) { Engine.Print("no such object on screen: " + string.Join(" ", a.Skip(1))); return true; }
+                    Tap(p);
+                    break;
+                case "drag":
+                    Drag(new Vector3(F(a[1]), F(a[2])), new Vector3(F(a[3]), F(a[4])), a.Length > 5 ? int.Parse(a[5]) : 10);
+                    break;
+                case "key":
+                    KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), a[1], true);
+                    Input.SetKey(key, true); Frames(1);
+                    Input.SetKey(key, false); Frames(1);
+                    break;
+                case "wait": Frames(a.Length > 1 ? int.Parse(a[1]) : 1); break;
+                case "background": Engine.ApplicationPause(true); Frames(1); break;
+                case "foreground": Engine.ApplicationPause(false); Frames(1); break;
+                case "show": Show(); break;
+                case "prefs": foreach (var kv in PlayerPrefs.All()) Engine.Print(kv.Key + " = " + kv.Value); break;
+                case "place":
+                    GameObject placed = GameScene.Place(a[1], F(a[2]), F(a[3]));
+                    if (placed == null) Engine.Print("nothing to place by that name: " + a[1] + " (" + string.Join(", ", GameScene.Placeables) + ")");
+                    else Frames(1);
+                    break;
+                case "quit": return false;
+                default: Engine.Print(Usage); break;
+            }
+        }
+        catch (Exception e) when (e is FormatException || e is OverflowException || e is ArgumentException || e is IndexOutOfRangeException)
+        {
+            Engine.Print(Usage);
         }
         PrintTexts();
         return !Engine.quitRequested;

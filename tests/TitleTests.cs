@@ -143,4 +143,13 @@ public class TitleTests : GameTest
         Assert.Equal("Title", Application.loadedLevelName);
         Assert.True(Find<HelpScene>("HelpScene").showFlg);
     }
+
+    [Fact]
+    public void AMistypedKeyOrDragPrintsTheCommandsAndThePlayGoesOn()
+    {
+        Load("Title");
+        Run("key Escap", "key", "drag 1 2", "drag 1 2 x 4", "tap StartButton", "wait 40");
+        Assert.Equal(4, Output.Split("commands: tap X Y").Length - 1);
+        Assert.Equal("CharaSelect", Application.loadedLevelName);
+    }
 }
