@@ -61,6 +61,18 @@ public class CharaSelectTests : GameTest
     }
 
     [Fact]
+    public void AVideoPaysItsPointsOnlyWhenItWasWatched()
+    {
+        Open();
+        AdColony.OnV4VCResult(false, "", 100);
+        Run("wait 60");
+        Assert.Equal("2000P", Text("PointText"));
+        AdColony.OnV4VCResult(true, "", 100);
+        Run("wait 60");
+        Assert.Equal("2100P", Text("PointText"));
+    }
+
+    [Fact]
     public void UnlockingTakesTheCostOrShowsTheFailure()
     {
         Open(600);

@@ -249,7 +249,7 @@ public class AdManager : MonoBehaviour
 
             //benu480初期化
             UnityBeadSDK bead = new UnityBeadSDK();
-            bead.initializeBead480AD("YOUR_BEAD_APP_ID");
+            bead.initializeBead480AD(BEAD_ID);
 
             TapjoyUnity.Tapjoy.OnConnectSuccess += HandleOnConnectSuccess;
             TapjoyUnity.Tapjoy.OnConnectFailure += HandleOnConnectFailure;
@@ -339,7 +339,7 @@ public class AdManager : MonoBehaviour
                         AndroidAdMobController.instance.StartInterstitialAd();
                         AndroidAdMobController.instance.ShowInterstitialAd();
                     }
-                    break;
+                    return;
                 case INTERSTITIAL_TYPE.RESULT:
                     if (UnityEngine.Random.Range(0, 100) >= ADMOB_AD_INTERSTITIAL_RESULT_PERCENT)
                         return;
@@ -355,7 +355,7 @@ public class AdManager : MonoBehaviour
                         AndroidAdMobController.instance.StartInterstitialAd();
                         AndroidAdMobController.instance.ShowInterstitialAd();
                     }
-                    break;
+                    return;
             }
 
             if (!mAdMovInterstitialInit)
@@ -490,8 +490,10 @@ public class AdManager : MonoBehaviour
 
         if (!mAdMovInterstitialInit)
         {
-            AndroidAdMobController.instance.SetInterstisialsUnitID(ADMOB_AD_INTERSTITIAL_TITLE_ID);
-            AndroidAdMobController.instance.SetInterstisialsUnitID(ADMOB_AD_INTERSTITIAL_RESULT_ID);
+            if (_no == 0)
+                AndroidAdMobController.instance.SetInterstisialsUnitID(ADMOB_AD_INTERSTITIAL_TITLE_ID);
+            else
+                AndroidAdMobController.instance.SetInterstisialsUnitID(ADMOB_AD_INTERSTITIAL_RESULT_ID);
             AndroidAdMobController.instance.StartInterstitialAd();
             AndroidAdMobController.instance.ShowInterstitialAd();
             mAdMovInterstitialInit = true;
@@ -819,6 +821,7 @@ public class AdManager : MonoBehaviour
 
         if (!mTaojoyRewardPointRequestWait)
         {
+            mTaojoyRewardPointRequestWait = true;
             TapjoyUnity.Tapjoy.GetCurrencyBalance();
         }
     }
@@ -855,12 +858,17 @@ public class AdManager : MonoBehaviour
             //ポイントを減算
             TapjoyUnity.Tapjoy.SpendCurrency(balance);
         }
+        else
+        {
+            mTaojoyRewardPointRequestWait = false;
+        }
     }
 
-    // An example of some custom behaviour (debug statement) when requesting the balance of virtual currency fails.
+    // Logs the failure and lets the next balance request go out when requesting the balance of virtual currency fails.
     public void HandleGetCurrencyBalanceResponseFailure(string error)
     {
         Debug.Log("C#: HandleGetCurrencyBalanceResponseFailure: " + error);
+        mTaojoyRewardPointRequestWait = false;
     }
 
     // Called when spending virtual currency is successful.
@@ -870,10 +878,11 @@ public class AdManager : MonoBehaviour
         mTaojoyRewardPointRequestWait = false;
     }
 
-    // An example of some custom behaviour (debug statement) when spending virtual currency fails.
+    // Logs the failure and lets the next balance request go out when spending virtual currency fails.
     public void HandleSpendCurrencyResponseFailure(string error)
     {
         Debug.Log("C#: HandleSpendCurrencyResponseFailure: " + error);
+        mTaojoyRewardPointRequestWait = false;
     }
 
     #region AdColonyEvent
@@ -896,6 +905,9 @@ public class AdManager : MonoBehaviour
         Debug.Log("OnV4VCResult WAS JUST TRIGGERED.");
         Debug.Log("Was Successful: " + success);
         Debug.Log("--------------------------------");
+
+        if (!success)
+            return;
 
         //ポイント加算
         int _point = PlayerPrefs.GetInt("GAME_PLAY_POINT", 0) + currencyAwarded;
