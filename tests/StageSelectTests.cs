@@ -42,6 +42,15 @@ public class StageSelectTests : GameTest
     }
 
     [Fact]
+    public void FromEndlessTheWarpDoesNotReachAnAreaWhosePathIsClosed()
+    {
+        Prefs("SELECT_AREA", 7, "DEFINE_CLEAR_3_5", 1, "DEFINE_CLEAR_3_5_WORK", 1);
+        Load("StageSelect");
+        Run("wait 40", "tap Area3Button", "wait 60");
+        Assert.Equal(7, PlayerPrefs.GetInt("SELECT_AREA"));
+    }
+
+    [Fact]
     public void AreaMapShowsStagesInOrderAndTheCurrentOneStartsTheGame()
     {
         Prefs("DEFINE_CLEAR_1_1", 1, "DEFINE_CLEAR_1_1_WORK", 1, "DEFINE_SCORE_1_1", 110);

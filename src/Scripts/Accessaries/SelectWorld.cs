@@ -474,6 +474,9 @@ public class SelectWorld : MonoBehaviour
 			MoveCharaToEndless();
 			SaveEndless();
 			AudioManager.Instance.SePlay (AudioManager.SE_INDEX.WARP);
+    }else if ((isEndless || isBonus) && PlayerPrefs.GetInt ("DEFINE_CLEAR_" + nextIndex + "_" + 5 ,0)==0&&nextIndex!=0){
+			//移動出来ない状態
+			return;
     }else if (isEndless){//エンドレスからステージへ
 			//エンドレス時のみ
 			MoveCharaFromEndless();
