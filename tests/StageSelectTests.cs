@@ -98,6 +98,15 @@ public class StageSelectTests : GameTest
     }
 
     [Fact]
+    public void TwoAreasOpenedTogetherStillShowTheNewAreaFrame()
+    {
+        Prefs("DEFINE_CLEAR_1_5", 1, "DEFINE_CLEAR_2_5", 1);
+        Load("StageSelect");
+        Run("wait 200");
+        Assert.Equal(Vector3.one, GameObject.Find("NewAreaFrame").transform.localScale);
+    }
+
+    [Fact]
     public void EndlessShowsItsHighScoreAndStartsButBonusWaitsForItsHour()
     {
         PlayerPrefs.SetInt("ENDLESS_HIGHSCORE", 4321);

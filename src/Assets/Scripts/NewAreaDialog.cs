@@ -28,6 +28,7 @@ public class NewAreaDialog : MonoBehaviour {
 		frame.SetActive(true);
 		frameBack.SetActive(true);
 		areaDialogList[index].SetActive(true);
+		frame.transform.localScale = Vector3.one;
 		iTween.ScaleFrom (frame, iTween.Hash(
 			"x", 0
 			,"y", 0
