@@ -156,6 +156,18 @@ public class StageSelectTests : GameTest
     }
 
     [Fact]
+    public void BonusEndsWithItsHour()
+    {
+        int h = DateTime.Now.Hour, later = (h + 2) % 24;
+        LoadWithBonusHours(h, h, h);
+        Make.Set(Find<BonusTime>("BonusTime"), "bonusHourList", new[] { later, later, later });
+        Run("wait 60");
+        Assert.Equal("sea_ato", Sprite("BonusTime"));
+        Run("tap BonusAreaButton", "wait 60", "tap BonusAreaButton", "wait 30");
+        Assert.DoesNotContain("[scene] GameScene", Output);
+    }
+
+    [Fact]
     public void BackKeyAsksForTheExitAdAndTheNextVisitRestoresTheSelection()
     {
         Prefs("DEFINE_CLEAR_1_1", 1, "DEFINE_CLEAR_1_1_WORK", 1);

@@ -107,6 +107,10 @@ public class BonusTime : MonoBehaviour {
 				}
 				n++;
 			}
+			//ボーナスの時間が過ぎたら終える
+			if (bonusFlg && CheckNokoriTime() < TimeSpan.Zero) {
+				bonusFlg = false;
+			}
 		}
 
 		if (errorFlg) {
