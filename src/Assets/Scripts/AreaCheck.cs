@@ -95,7 +95,9 @@ public class AreaCheck : MonoBehaviour {
 	
 	// 解放演出
 	IEnumerator Fase1 () {
-		clearFlag.SetActive(false);
+		if (clearFlag != null) {
+			clearFlag.SetActive(false);
+		}
 		bt.gameObject.SetActive(false);
 
 		selectWorld.stageSelect.SetNoResponseTime(5.0f);
@@ -104,7 +106,7 @@ public class AreaCheck : MonoBehaviour {
 		yield return new WaitForSeconds(1.0f);
 
 		//ステージ開放エフェクト
-		GameObject open_effect = (GameObject)Instantiate(selectWorld.stageSelect.stageOpenEffect.gameObject, new Vector3(), new Quaternion());
+		GameObject open_effect = (GameObject)Instantiate(selectWorld.stageSelect.stageOpenEffect.gameObject, new Vector3(), Quaternion.identity);
 		open_effect.transform.parent = transform;
 		open_effect.transform.localPosition = Vector3.zero;
 		yield return new WaitForSeconds(0.7f);

@@ -109,7 +109,7 @@ public class StageCheck : MonoBehaviour
 		this.selectArea.stageSelect.SetNoResponseTime(2f);
 		yield return new WaitForSeconds(1f);
 
-		GameObject open_effect = (GameObject)Instantiate(this.selectArea.stageSelect.stageOpenEffect.gameObject, new Vector3(), new Quaternion());
+		GameObject open_effect = (GameObject)Instantiate(this.selectArea.stageSelect.stageOpenEffect.gameObject, new Vector3(), Quaternion.identity);
 		open_effect.transform.parent = gameObject.transform;
 		open_effect.transform.localPosition = Vector3.zero;
 
