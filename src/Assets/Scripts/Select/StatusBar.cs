@@ -23,6 +23,7 @@ public class StatusBar : MonoBehaviour {
 		}
 		tryCount = 0;
 		activeNum = date;
+		StopCoroutine("Display");
 		StartCoroutine("Display");
 	}
 

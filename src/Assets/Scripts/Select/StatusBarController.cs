@@ -32,6 +32,7 @@ public class StatusBarController : MonoBehaviour
 			addNum += adddate;
 		}
 		activeNum = baseNum + addNum;
+		StopCoroutine ("Display");
 		StartCoroutine ("Display");
 		PlayerPrefs.SetInt (STATUS_US, baseNum);
 	}
