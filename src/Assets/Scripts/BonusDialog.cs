@@ -51,6 +51,7 @@ public class BonusDialog : MonoBehaviour {
 	
 	public void Close(){
 		if (closeFlg) {
+			closeFlg = false;
 			StartCoroutine ("Fase2");
 		}
 	}
