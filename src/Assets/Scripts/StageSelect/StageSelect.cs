@@ -93,7 +93,7 @@ public class StageSelect : MonoBehaviour
 		}
 	}
 
-	private void FixedUpdate()
+	private void Update()
 	{
 		if(this.noResponseTime > 0)
 		{

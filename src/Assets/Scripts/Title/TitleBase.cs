@@ -69,7 +69,7 @@ void Start () {
         }
 }
 
-	void FixedUpdate()
+	void Update()
 	{
 		if(Input.GetKeyUp(KeyCode.Escape) && !load_flg)
 		{
