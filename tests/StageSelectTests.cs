@@ -42,6 +42,15 @@ public class StageSelectTests : GameTest
     }
 
     [Fact]
+    public void FromEndlessTheWarpDoesNotReachAnAreaWhosePathIsClosed()
+    {
+        Prefs("SELECT_AREA", 7, "DEFINE_CLEAR_3_5", 1, "DEFINE_CLEAR_3_5_WORK", 1);
+        Load("StageSelect");
+        Run("wait 40", "tap Area3Button", "wait 60");
+        Assert.Equal(7, PlayerPrefs.GetInt("SELECT_AREA"));
+    }
+
+    [Fact]
     public void AreaMapShowsStagesInOrderAndTheCurrentOneStartsTheGame()
     {
         Prefs("DEFINE_CLEAR_1_1", 1, "DEFINE_CLEAR_1_1_WORK", 1, "DEFINE_SCORE_1_1", 110);
@@ -86,6 +95,15 @@ public class StageSelectTests : GameTest
         Run("tap NewAreaBack", "wait 200");
         Assert.True(Shown("Area2Button") && !Shown("NewAreaFrame"));
         Assert.Equal(new[] { 2, 1 }, new[] { PlayerPrefs.GetInt("SELECT_AREA"), PlayerPrefs.GetInt("DEFINE_CLEAR_1_5_WORK") });
+    }
+
+    [Fact]
+    public void TwoAreasOpenedTogetherStillShowTheNewAreaFrame()
+    {
+        Prefs("DEFINE_CLEAR_1_5", 1, "DEFINE_CLEAR_2_5", 1);
+        Load("StageSelect");
+        Run("wait 200");
+        Assert.Equal(Vector3.one, GameObject.Find("NewAreaFrame").transform.localScale);
     }
 
     [Fact]
@@ -135,6 +153,18 @@ public class StageSelectTests : GameTest
         Run("tap BonusAreaButton", "wait 60", "tap BonusAreaButton", "wait 40");
         Assert.Contains("[scene] GameScene", Output);
         Assert.Equal(8, PlayerPrefs.GetInt("SELECT_AREA"));
+    }
+
+    [Fact]
+    public void BonusEndsWithItsHour()
+    {
+        int h = DateTime.Now.Hour, later = (h + 2) % 24;
+        LoadWithBonusHours(h, h, h);
+        Make.Set(Find<BonusTime>("BonusTime"), "bonusHourList", new[] { later, later, later });
+        Run("wait 60");
+        Assert.Equal("sea_ato", Sprite("BonusTime"));
+        Run("tap BonusAreaButton", "wait 60", "tap BonusAreaButton", "wait 30");
+        Assert.DoesNotContain("[scene] GameScene", Output);
     }
 
     [Fact]
