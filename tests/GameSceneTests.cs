@@ -97,6 +97,24 @@ public class GameSceneTests : GameTest
     }
 
     [Fact]
+    public void EndlessFollowsAComboPartWithItsSequel()
+    {
+        Stage(7, 1);
+        Run("wait 250");
+        Transform[] parts = null;
+        int head = -1;
+        for (int x = 300; head < 0 && x < 100000; x += 100)
+        {
+            Teleport(x, 30);
+            Run("wait 2");
+            parts = GameObject.Find("Map").transform.Cast<Transform>().OrderBy(t => t.position.x).ToArray();
+            head = System.Array.FindIndex(parts, t => t.name == "StageMap233(Clone)" || t.name == "StageMap234(Clone)");
+        }
+        Assert.True(head >= 0, "a combo part comes up");
+        Assert.Equal(parts[head].name.Replace("(Clone)", "_1(Clone)"), parts[head + 1].name);
+    }
+
+    [Fact]
     public void BonusLaysTenPartsThenItsGoal()
     {
         Stage(8, 1);

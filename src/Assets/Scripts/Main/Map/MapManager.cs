@@ -78,7 +78,7 @@ public class MapManager : MonoBehaviour {
 	/// </summary>
 	private string[] EndlessEasyMapList =
 	{
-		"StageMap0e","StageMap85","StageMap86","StageMap91","StageMap96","StageMap97","StageMap98","StageMap231","StageMap230",
+		"StageMap0e","StageMap85","StageMap86","StageMap91","StageMap96","StageMap97","StageMap98","StageMap234","StageMap233","StageMap231","StageMap230",
 		"StageMap226","StageMap225","StageMap218","StageMap215","StageMap209","StageMap191","StageMap189","StageMap186","StageMap185",
 		"StageMap183","StageMap182","StageMap181","StageMap180","StageMap178","StageMap177","StageMap176","StageMap175","StageMap174",
 		"StageMap172","StageMap171","StageMap170","StageMap169","StageMap164","StageMap163","StageMap161","StageMap160","StageMap159",
