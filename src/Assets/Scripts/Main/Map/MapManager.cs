@@ -168,7 +168,7 @@ public class MapManager : MonoBehaviour {
 		//ステージ５
 		new string[] {
 			"StageMap0s", "GaltanoStage3_5_1", "GaltanoStage3_5_2", "GaltanoStage3_5_3", "GaltanoStage3_5_4", "GaltanoStage3_5_5",
-			"GaltanoStage3_5_6", "GaltanoStage3_5_7", "GaltanoStage3_4_8", "GaltanoStage3_5_9", "GaltanoStage3_5_10", "StageMapG"
+			"GaltanoStage3_5_6", "GaltanoStage3_5_7", "GaltanoStage3_5_8", "GaltanoStage3_5_9", "GaltanoStage3_5_10", "StageMapG"
 		},
 		
 		
