@@ -230,6 +230,19 @@ public class GameSceneTests : GameTest
     }
 
     [Fact]
+    public void TheForestRivalStageLaysAGoalPartThatHasADecorationSlot()
+    {
+        Stage(1, 8);
+        MapParts goal = (MapParts)Resources.Load("StageMapParts/StageMapG", typeof(MapParts));
+        goal.objectDownList_2.Add(goal.groundList[0].gameObject);
+        Run("wait 250");
+        Teleport(197.4f + (Find<MapManager>("MapManager").PushNumber() - 2) * 133.35f, 30);
+        Run("wait 15");
+        Assert.Empty(Engine.Errors);
+        Assert.Single(GameObject.Find("Map").transform.Cast<Transform>(), t => t.name == "StageMapG(Clone)");
+    }
+
+    [Fact]
     public void TheRestartButtonReloadsTheGame()
     {
         Stage(1, 2);

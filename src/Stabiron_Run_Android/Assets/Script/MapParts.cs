@@ -197,7 +197,7 @@ public class MapParts : MonoBehaviour {
             }
         }
         else {
-            for (int i = Random.Range(1, 4) ; objectDownList_2c.Count > 0 && i > 0 ; --i) {
+            for (int i = Random.Range(1, 4) ; objectDownList_2c.Count > 0 && InsName.Count > 0 && i > 0 ; --i) {
                 int ListNo = Random.Range(0, objectDownList_2c.Count);
                 float Scale = Random.Range(0.8f, 1.1f);
                 GameObject ins = (GameObject)Instantiate(Resources.Load(MAP_PATH + InsName[Random.Range(0, InsName.Count)]));
