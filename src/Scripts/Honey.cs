@@ -24,7 +24,7 @@ public class Honey : MonoBehaviour {
 	}
 
 	public void AddHoney( int h ) {
-		honey = h;
+		honey += h;
 
 		//	スコアー補正
 		if ( honey < 0 ) {
