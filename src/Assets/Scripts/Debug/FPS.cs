@@ -12,7 +12,7 @@ public class FPS : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		if ( Define.DebugFlg )
+		if ( !Define.DebugFlg )
 		{
 			Destroy ( gameObject );
 		}
