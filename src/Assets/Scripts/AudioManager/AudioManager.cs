@@ -118,6 +118,7 @@ public class AudioManager : MonoBehaviour
 			mSeIndex   = _index;
 			mActive    = _active;
 			mWaitTime  = _waitTime;
+			mLoopFlg   = _loop;
 			mSetTime   = _setTime;
 			mVolume    = _volume;
 		}
@@ -133,6 +134,7 @@ public class AudioManager : MonoBehaviour
 			mBgmIndex  = _index;
 			mActive    = _active;
 			mWaitTime  = _waitTime;
+			mLoopFlg   = _loop;
 			mSetTime   = _setTime;
 			mVolume    = _volume;
 		}
