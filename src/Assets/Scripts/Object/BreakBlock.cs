@@ -37,7 +37,9 @@ public class BreakBlock : MonoBehaviour {
 			collider.enabled = false;
 
 			// ブロックのサイズをパーティクルに合わせる
-			smoke.ParticleSize(sprite.scale.x, sprite.scale.y);
+			if(smoke!=null){
+				smoke.ParticleSize(sprite.scale.x, sprite.scale.y);
+			}
 
 			LifeSpeed = 0.3f;
 
