@@ -96,7 +96,7 @@ public class Star : MonoBehaviour {
 				}
 
 				// エフェクト発生
-				MoveStarParticle particle = Instantiate(move_star_particle_glass, this.gameObject.transform.position, move_star_particle_glass.transform.rotation ) as MoveStarParticle;
+				MoveStarParticle particle = Instantiate(move_star_particle, this.gameObject.transform.position, move_star_particle.transform.rotation ) as MoveStarParticle;
 				particle.Num = Pushname;
 
 			}else {
