@@ -199,7 +199,7 @@ public class LineDrawController : MonoBehaviour {
 				Scale = Mathf.Sqrt((start.x - end.x)*(start.x - end.x) + (start.y - end.y)*(start.y-end.y));
 
 				// 生成位置取得 ※2点間の中心位置	
-				Vector3 position = start + (vec / 2.0f);
+				Vector3 position = start + ((end - start) / 2.0f);
 
 				//線を引いたらゲージを減少
 				if (Decreaseflg) {
