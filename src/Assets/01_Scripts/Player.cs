@@ -917,7 +917,7 @@ public class Player : MonoBehaviour
 		if (((deg2v.x < -0.1f) && (JumpVelocity.x > 0.1f)) || ((deg2v.x > 0.1f) && (JumpVelocity.x < -0.1f))) {
 			JumpVelocity.x = -1 * JumpVelocity.x;
 		}
-		if (((deg2v.y < 0.1f) && (JumpVelocity.y > 0.1f)) || ((deg2v.y > 0.1f) && (JumpVelocity.y < -0.1f))) {
+		if (((deg2v.y < -0.1f) && (JumpVelocity.y > 0.1f)) || ((deg2v.y > 0.1f) && (JumpVelocity.y < -0.1f))) {
 			JumpVelocity.y = -1 * JumpVelocity.y;
 		}
 		if (((deg2v.y > 0.1f) && (-0.1f > JumpVelocity.y))) {
