@@ -13,7 +13,7 @@ public class CicleStar : MonoBehaviour
     {
         Angle = 0;
 
-        while (Angle <= 360)
+        while (Angle < 360)
         {
             Vector2 _temp = new Vector2(Mathf.Cos(Mathf.Deg2Rad * Angle), Mathf.Sin(Mathf.Deg2Rad * Angle));
             Debug.Log(_temp);
@@ -35,7 +35,7 @@ public class CicleStar : MonoBehaviour
     {
 
         Angle = 0;
-        while (Angle <= 360)
+        while (Angle < 360)
         {
             Vector2 _temp = new Vector2(Mathf.Cos(Mathf.Deg2Rad * Angle), Mathf.Sin(Mathf.Deg2Rad * Angle));
             Debug.Log(_temp);
