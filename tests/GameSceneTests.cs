@@ -97,6 +97,24 @@ public class GameSceneTests : GameTest
     }
 
     [Fact]
+    public void EndlessFollowsAComboPartWithItsSequel()
+    {
+        Stage(7, 1);
+        Run("wait 250");
+        Transform[] parts = null;
+        int head = -1;
+        for (int x = 300; head < 0 && x < 100000; x += 100)
+        {
+            Teleport(x, 30);
+            Run("wait 2");
+            parts = GameObject.Find("Map").transform.Cast<Transform>().OrderBy(t => t.position.x).ToArray();
+            head = System.Array.FindIndex(parts, t => t.name == "StageMap233(Clone)" || t.name == "StageMap234(Clone)");
+        }
+        Assert.True(head >= 0, "a combo part comes up");
+        Assert.Equal(parts[head].name.Replace("(Clone)", "_1(Clone)"), parts[head + 1].name);
+    }
+
+    [Fact]
     public void BonusLaysTenPartsThenItsGoal()
     {
         Stage(8, 1);
@@ -209,6 +227,19 @@ public class GameSceneTests : GameTest
         rival.transform.position = new Vector3(197.4f + (Find<MapManager>("MapManager").PushNumber() - 1) * 133.35f + 10, 10, 0);
         Run("wait 15");
         Assert.Equal(Result.RESULT_TYPE.BOSS_LOSE, player.result.GetResultType());
+    }
+
+    [Fact]
+    public void TheForestRivalStageLaysAGoalPartThatHasADecorationSlot()
+    {
+        Stage(1, 8);
+        MapParts goal = (MapParts)Resources.Load("StageMapParts/StageMapG", typeof(MapParts));
+        goal.objectDownList_2.Add(goal.groundList[0].gameObject);
+        Run("wait 250");
+        Teleport(197.4f + (Find<MapManager>("MapManager").PushNumber() - 2) * 133.35f, 30);
+        Run("wait 15");
+        Assert.Empty(Engine.Errors);
+        Assert.Single(GameObject.Find("Map").transform.Cast<Transform>(), t => t.name == "StageMapG(Clone)");
     }
 
     [Fact]
