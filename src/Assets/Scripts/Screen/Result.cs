@@ -1035,6 +1035,9 @@ public class Result : MonoBehaviour {
         case (int)Stage.AREA.AREA_4:
             area_name = "洞窟";
             break;
+        case (int)Stage.AREA.AREA_5:
+            area_name = "砂漠";
+            break;
         case (int)Stage.AREA.AREA_6:
             area_name = "街";
             break;
@@ -1100,6 +1103,9 @@ public class Result : MonoBehaviour {
             break;
         case (int)Stage.AREA.AREA_4:
             area_name = "洞窟";
+            break;
+        case (int)Stage.AREA.AREA_5:
+            area_name = "砂漠";
             break;
         case (int)Stage.AREA.AREA_6:
             area_name = "街";
