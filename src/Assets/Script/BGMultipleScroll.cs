@@ -27,11 +27,11 @@ public class BGMultipleScroll : MonoBehaviour {
         float ShiftValue = (NowCamPosition.x - CriteriaPosition.x) / Decele;
         float Dif = 0;
 
-        if (player.PlayerState == 2) {
+        if (player.PlayerState == Player.STATE_RESULT) {
             return;
         }
 
-        if (player.GetForwardFlg() && player.PlayerState == 1) {
+        if (player.GetForwardFlg() && player.PlayerState == Player.STATE_NORMAL) {
             Dif = Camera.main.transform.position.x - this.gameObject.transform.position.x;
             if (Dif > Size_X) {
                 this.gameObject.transform.position = new Vector3(this.gameObject.transform.position.x + Size_X * 4, this.gameObject.transform.position.y, this.gameObject.transform.position.z);

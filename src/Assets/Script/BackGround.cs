@@ -20,7 +20,7 @@ public class BackGround : MonoBehaviour {
     void Update() {
         float Dif = 0;
 
-        if (player.PlayerState == 2) {
+        if (player.PlayerState == Player.STATE_RESULT) {
             return;
         }
 

@@ -19,7 +19,7 @@ public class BackGroundMove : MonoBehaviour {
         float ShiftWidth = 0;
         float SetNum = 0;
 
-        if (player.PlayerState == 2) {
+        if (player.PlayerState == Player.STATE_RESULT) {
             return;
         }
 

@@ -35,12 +35,12 @@ public class MapParts : MonoBehaviour {
     private void FixedUpdate() {
         if (this.gameObject.transform.position.x + MAP_WIDTH < player.transform.localPosition.x) {
             if (this.rival != null) {
-                if (this.gameObject.transform.position.x + MAP_WIDTH < this.rival.transform.localPosition.x && player.PlayerState != 2) {
+                if (this.gameObject.transform.position.x + MAP_WIDTH < this.rival.transform.localPosition.x && player.PlayerState != Player.STATE_RESULT) {
                     Destroy(this.gameObject);
                 }
             }
             else {
-                if (player.PlayerState != 2) {
+                if (player.PlayerState != Player.STATE_RESULT) {
                     Destroy(this.gameObject);
                 }
             }
