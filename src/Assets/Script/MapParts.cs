@@ -70,7 +70,7 @@ public class MapParts : MonoBehaviour {
 
         // 画像を決める
         int GroundId = MapCollection.GetSpriteIdByName("map_" + MapNo + "_ground");
-        if (MapNo == 5) {
+        if (MapNo == Define.AREA_SAD) {
             Collider[] _colliders = this.transform.GetComponentsInChildren<Collider>();
             for (int i = 0; i < _colliders.Length; i++) {
                 if (_colliders[i].gameObject.tag == "Floor") {
@@ -85,7 +85,7 @@ public class MapParts : MonoBehaviour {
             groundList[i].SetSprite(MapCollection, GroundId);
         }
         for (int i = 0; i < this.groundBackList.Count; ++i) {
-            if (MapNo == 7) {
+            if (MapNo == Define.AREA_ENDLESS) {
                 this.groundBackList[i].gameObject.SetActive(false);
             }
             else {
@@ -96,7 +96,7 @@ public class MapParts : MonoBehaviour {
             groundClipList[i].SetSprite(MapCollection, GroundId);
         }
         int EdgeId = 0;
-        if (MapNo != 8) {
+        if (MapNo != Define.AREA_BONUS) {
             EdgeId = MapCollection.GetSpriteIdByName("map_" + MapNo + "_edge");
             for (int i = 0; i < this.edgeList.Count; ++i) {
                 this.edgeList[i].SetSprite(MapCollection, EdgeId);
