@@ -51,8 +51,8 @@ public class GlobalCameraManager : SingletonCustom<GlobalCameraManager>
     {
         mGlobalRect = new Rect(0,0,1,1);
 
-        float gameScale = (float)mScreenWidth / (float)STANDARD_RESOLUTION.x;
-        float heigth = (float)mScreenHeight / (float)STANDARD_RESOLUTION.y;
+        float gameScale = (float)mScreenWidth / STANDARD_RESOLUTION.x;
+        float heigth = (float)mScreenHeight / STANDARD_RESOLUTION.y;
         float scale = gameScale <= heigth ? gameScale : heigth;
 
         float fixWidth = STANDARD_RESOLUTION.x * scale;
