@@ -20,13 +20,13 @@ public class TimeZoneObject : MonoBehaviour{
 	private void Start() {
 		int skyKey = PlayerPrefs.GetInt( "SKY_KIND", -1 );
 
-		if( skyKey == 0 && !noon ){
+		if( skyKey == SKY_NOON && !noon ){
 			gameObject.SetActive( false );
 		}
-		if( skyKey == 1 && !evening ){
+		if( skyKey == SKY_EVENING && !evening ){
 			gameObject.SetActive( false );
 		}
-		if( skyKey == 2 && !night ){
+		if( skyKey == SKY_NIGHT && !night ){
 			gameObject.SetActive( false );
 		}
 	}
