@@ -44,8 +44,8 @@ public class Score : MonoBehaviour {
 		if ( disp_score != scoresave ){
 			point = "" + (int)disp_score;
 			//点数更新
-			if( score > 999999 ){
-				text_mesh.text = "" + 999999;
+			if( score > Define.MAX_SCOARE ){
+				text_mesh.text = "" + Define.MAX_SCOARE;
 			}else{
 				text_mesh.text = point;
 			}
