@@ -12,7 +12,7 @@ public class SeaLight : MonoBehaviour {
 		color.a = 0;
 		light.color = color;
 
-		if( PlayerPrefs.GetInt( "SELECT_AREA" ) != 8 ){
+		if( PlayerPrefs.GetInt( "SELECT_AREA" ) != Define.AREA_BONUS ){
 			Destroy( base.gameObject );
 		}
 	}

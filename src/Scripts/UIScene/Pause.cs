@@ -9,7 +9,7 @@ public class Pause : MonoBehaviour {
 
 	void Start () {
 		int selectArea = PlayerPrefs.GetInt ("SELECT_AREA");
-		if (selectArea == 8) {
+		if (selectArea == Define.AREA_BONUS) {
 			retryBt.SetActive( false );
 		}
 	}
