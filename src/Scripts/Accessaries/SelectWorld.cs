@@ -76,12 +76,12 @@ public class SelectWorld : MonoBehaviour
 	{
 		selectArea = nextIndex = selectChara.index = PlayerPrefs.GetInt("SELECT_AREA",1)-1;
 		
-		if(PlayerPrefs.GetInt("SELECT_AREA")==7){
+		if(PlayerPrefs.GetInt("SELECT_AREA")==Define.AREA_ENDLESS){
 			selectChara.transform.position = new Vector3(endlessArea.transform.position.x - 1, 
 				endlessArea.transform.position.y+ 3, selectChara.transform.position.z);
 			toEndlessFlg = false;
 			stageFlag = StageFlag.EndlessStage;
-		}else if(PlayerPrefs.GetInt("SELECT_AREA")==8){
+		}else if(PlayerPrefs.GetInt("SELECT_AREA")==Define.AREA_BONUS){
 			selectChara.transform.position = new Vector3(bonusArea.transform.position.x - 1, 
 				bonusArea.transform.position.y+ 3, selectChara.transform.position.z);
 			toBonusFlg = false;
@@ -114,12 +114,12 @@ public class SelectWorld : MonoBehaviour
 	/// </summary>
 	public void SkipMove()
 	{
-		if(PlayerPrefs.GetInt("SELECT_AREA") == 7){
+		if(PlayerPrefs.GetInt("SELECT_AREA") == Define.AREA_ENDLESS){
 			iTween.MoveTo(selectChara.gameObject, iTween.Hash(
 				"x", endlessArea.transform.position.x - 1,
 				"y", endlessArea.transform.position.y + 3,
 				"time", 0));
-		}else if(PlayerPrefs.GetInt("SELECT_AREA") == 8){
+		}else if(PlayerPrefs.GetInt("SELECT_AREA") == Define.AREA_BONUS){
 			iTween.MoveTo(selectChara.gameObject, iTween.Hash(
 				"x", bonusArea.transform.position.x - 1,
 				"y", bonusArea.transform.position.y + 3,
@@ -441,7 +441,7 @@ public class SelectWorld : MonoBehaviour
 			toEndlessFlg = false;
 			stageSelect.ClickStage();//ログ
 			SaveEndless();
-			stageSelect.State = 0;
+			stageSelect.State = StageSelect.STATE_WORLD;
 			PlayerPrefs.SetInt ("SELECT_STAGE_WORLD_FLG", 1);
 			AudioManager.Instance.SePlay (AudioManager.SE_INDEX.BT);
 		}else if(toBonusFlg && isBonus){
@@ -450,7 +450,7 @@ public class SelectWorld : MonoBehaviour
 				toBonusFlg = false;
 				stageSelect.ClickStage();//ログ
 				SaveBonus();
-				stageSelect.State = 0;
+				stageSelect.State = StageSelect.STATE_WORLD;
 				PlayerPrefs.SetInt ("SELECT_STAGE_WORLD_FLG", 1);
 			} else {
 				
@@ -519,15 +519,15 @@ public class SelectWorld : MonoBehaviour
 	public void SaveSelect()
 	{
         PlayerPrefs.SetInt("SELECT_AREA", selectArea + 1);
-        PlayerPrefs.SetInt("SELECT_STAGE", 1);
+        PlayerPrefs.SetInt("SELECT_STAGE", Define.STAGE_1);
     }
 
 	void SaveEndless(){
-		PlayerPrefs.SetInt ("SELECT_AREA", 7);
+		PlayerPrefs.SetInt ("SELECT_AREA", Define.AREA_ENDLESS);
 	}
 
 	void SaveBonus(){
-		PlayerPrefs.SetInt ("SELECT_AREA", 8);
+		PlayerPrefs.SetInt ("SELECT_AREA", Define.AREA_BONUS);
 		PlayerPrefs.SetString("DEFINE_BONUS_LAST",System.DateTime.Now.ToString());
 	}
 
