@@ -61,32 +61,32 @@ public class TouchAndMouse : MonoBehaviour {
 		//BGM
 		int nowArea = PlayerPrefs.GetInt( "SELECT_AREA" );
 		int nowStage = PlayerPrefs.GetInt( "SELECT_STAGE" );
-		if( nowStage == 8 && ( nowArea != 7 && nowArea != 8 ) ){
+		if( nowStage == Define.STAGE_8 && ( nowArea != Define.AREA_ENDLESS && nowArea != Define.AREA_BONUS ) ){
 			AudioManager.Instance.BgmPlay( AudioManager.BGM_INDEX.BOSS,true );
 		}else{
 			switch( nowArea ){
-				case 1:
+				case Define.AREA_FOREST:
 					AudioManager.Instance.BgmPlay( AudioManager.BGM_INDEX.AREA_1,true );
 					break;	
-				case 3:
+				case Define.AREA_RIVER:
 					AudioManager.Instance.BgmPlay( AudioManager.BGM_INDEX.AREA_2,true );
 					break;
-				case 2:
+				case Define.AREA_SNOW:
 					AudioManager.Instance.BgmPlay( AudioManager.BGM_INDEX.AREA_3,true );
 					break;
-				case 4:
+				case Define.AREA_CAVE:
 					AudioManager.Instance.BgmPlay( AudioManager.BGM_INDEX.AREA_4,true );
 					break;	
-				case 5:
+				case Define.AREA_SAD:
 					AudioManager.Instance.BgmPlay( AudioManager.BGM_INDEX.AREA_5,true );
 					break;
-				case 6:
+				case Define.AREA_TOWN:
 					AudioManager.Instance.BgmPlay( AudioManager.BGM_INDEX.AREA_6,true );
 					break;
-				case 7:
+				case Define.AREA_ENDLESS:
 					AudioManager.Instance.BgmPlay( AudioManager.BGM_INDEX.ENDLESS,true );
 					break;
-				case 8:
+				case Define.AREA_BONUS:
 					AudioManager.Instance.BgmPlay( AudioManager.BGM_INDEX.BONUS,true );
 					break;
 			}
@@ -140,9 +140,9 @@ public class TouchAndMouse : MonoBehaviour {
 				camX = player.transform.position.x - CAMERAPOINTX;
 			}
 			int nowArea = PlayerPrefs.GetInt( "SELECT_AREA" );
-			if( nowArea != 8 ){
+			if( nowArea != Define.AREA_BONUS ){
 				if( MaxXNow - CANBACK > player.transform.position.x){
-					if(PlayerPrefs.GetInt( "SELECT_AREA" ) == 3){
+					if(PlayerPrefs.GetInt( "SELECT_AREA" ) == Define.AREA_RIVER){
 						player.result.mResultTips.State = ResultTips.DEAD_RIVER;
 					}else{
 						player.result.mResultTips.State = ResultTips.DEAD_OVERLINE;
