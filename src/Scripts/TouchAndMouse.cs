@@ -94,16 +94,16 @@ public class TouchAndMouse : MonoBehaviour {
 	}
 
 	private void OnApplicationPause(bool p) {
-		if( p && player.PlayerState != 2 ){
+		if( p && player.PlayerState != Player.STATE_RESULT ){
 			pause.StartPause(true);
 		}
 	}
 	
 	private void FixedUpdate(){
 		
-		if( SCROLL_FLG && player.PlayerState != 2 ){
+		if( SCROLL_FLG && player.PlayerState != Player.STATE_RESULT ){
 			//プレイヤーが動いたら画面追従
-			if( player.PlayerState != 0 &&
+			if( player.PlayerState != Player.STATE_START &&
 			    !player.fallreturn &&
 				player.noDashTime <= 0){
 				if( player.RiverFlg && playerOb.transform.position.y < 22f && player.CharaData != 14 ){	//JETの時は浮かない
@@ -191,8 +191,8 @@ public class TouchAndMouse : MonoBehaviour {
 		}
 
 		//NORMALだったら動かさない
-		if( player.PlayerState == 0 || 
-		    player.PlayerState == 2 ){
+		if( player.PlayerState == Player.STATE_START || 
+		    player.PlayerState == Player.STATE_RESULT ){
 			return;
 		}
 
