@@ -48,7 +48,7 @@ public class Sky : MonoBehaviour{
 
 		int selectArea = PlayerPrefs.GetInt( "SELECT_AREA" );
 		int selectStage = PlayerPrefs.GetInt( "SELECT_STAGE" );
-		if( ( selectArea == 1  && selectStage == 1 ) ){
+		if( ( selectArea == Define.AREA_FOREST  && selectStage == Define.STAGE_1 ) ){
 			nowSky = SKY_BLUE;
 		}else{
 			nowSky = skyList[Random.Range(0,skyList.Count )];

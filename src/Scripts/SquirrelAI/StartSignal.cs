@@ -53,7 +53,7 @@ public class StartSignal : MonoBehaviour {
 
 		int area = PlayerPrefs.GetInt ("SELECT_AREA");
 		int stage = PlayerPrefs.GetInt ("SELECT_STAGE");
-		if( area == 1 && stage == 1 ) {
+		if( area == Define.AREA_FOREST && stage == Define.STAGE_1 ) {
 			player.tutorial.tutorialText.gameObject.SetActive(true);
 			player.tutorial.tutorialText.Show();
 		}
