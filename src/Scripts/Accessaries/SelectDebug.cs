@@ -18,7 +18,7 @@ public class SelectDebug : MonoBehaviour
 			return;
         }
         //面開放
-        if (stageSelect.State == 0)
+        if (stageSelect.State == StageSelect.STATE_WORLD)
         {
             int num = selectWorld.selectChara.index+1;
             PlayerPrefs.SetInt("DEFINE_CLEAR_" + num + "_" + 1, 1);
@@ -31,7 +31,7 @@ public class SelectDebug : MonoBehaviour
             PlayerPrefs.SetInt("DEFINE_CLEAR_" + num + "_" + 8, 1);
         }
         //ステージ開放
-        if (stageSelect.State == 1)
+        if (stageSelect.State == StageSelect.STATE_AREA)
         {
             int num = selectWorld.selectChara.index+1;
             int num2 = selectArea[selectWorld.selectChara.index].selectChara.index+1;
@@ -45,7 +45,7 @@ public class SelectDebug : MonoBehaviour
     private void ClickClose()
     {
         //面閉じ
-        if (stageSelect.State == 0)
+        if (stageSelect.State == StageSelect.STATE_WORLD)
         {
             int num = selectWorld.selectChara.index+1;
             PlayerPrefs.SetInt("DEFINE_CLEAR_" + num + "_" + 1, 0);
@@ -75,7 +75,7 @@ public class SelectDebug : MonoBehaviour
             PlayerPrefs.SetInt("DEFINE_CLEAR_" + num + "_" + 8 + "_WORK", 0);
         }
         //ステージ閉じ
-        if (stageSelect.State == 1)
+        if (stageSelect.State == StageSelect.STATE_AREA)
         {
             int num = selectWorld.selectChara.index+1;
             int num2 = selectArea[selectWorld.selectChara.index].selectChara.index+1;
