@@ -34,8 +34,8 @@ public class SelectDebug : MonoBehaviour
         if (stageSelect.State == StageSelect.STATE_AREA)
         {
             int num = selectWorld.selectChara.index+1;
-            int num2 = selectArea[selectWorld.selectChara.index].selectChara.index+1;
-            for (int i = num2; i > 0; i--)
+            int stage = selectArea[selectWorld.selectChara.index].selectChara.index+1;
+            for (int i = stage; i > 0; i--)
             {
                 PlayerPrefs.SetInt("DEFINE_CLEAR_" + num + "_" + i, 1);
             }
@@ -78,8 +78,8 @@ public class SelectDebug : MonoBehaviour
         if (stageSelect.State == StageSelect.STATE_AREA)
         {
             int num = selectWorld.selectChara.index+1;
-            int num2 = selectArea[selectWorld.selectChara.index].selectChara.index+1;
-            for (int i = num2; i <= 8; i++)
+            int stage = selectArea[selectWorld.selectChara.index].selectChara.index+1;
+            for (int i = stage; i <= 8; i++)
             {
                 PlayerPrefs.SetInt("DEFINE_CLEAR_" + num + "_" + i, 0);
                 PlayerPrefs.SetInt("DEFINE_SCORE_" + num + "_" + i, 0);
