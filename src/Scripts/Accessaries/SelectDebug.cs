@@ -18,7 +18,7 @@ public class SelectDebug : MonoBehaviour
 			return;
         }
         //面開放
-        if (stageSelect.State == 0)
+        if (stageSelect.State == StageSelect.STATE_WORLD)
         {
             int num = selectWorld.selectChara.index+1;
             PlayerPrefs.SetInt("DEFINE_CLEAR_" + num + "_" + 1, 1);
@@ -31,11 +31,11 @@ public class SelectDebug : MonoBehaviour
             PlayerPrefs.SetInt("DEFINE_CLEAR_" + num + "_" + 8, 1);
         }
         //ステージ開放
-        if (stageSelect.State == 1)
+        if (stageSelect.State == StageSelect.STATE_AREA)
         {
             int num = selectWorld.selectChara.index+1;
-            int num2 = selectArea[selectWorld.selectChara.index].selectChara.index+1;
-            for (int i = num2; i > 0; i--)
+            int stage = selectArea[selectWorld.selectChara.index].selectChara.index+1;
+            for (int i = stage; i > 0; i--)
             {
                 PlayerPrefs.SetInt("DEFINE_CLEAR_" + num + "_" + i, 1);
             }
@@ -45,7 +45,7 @@ public class SelectDebug : MonoBehaviour
     private void ClickClose()
     {
         //面閉じ
-        if (stageSelect.State == 0)
+        if (stageSelect.State == StageSelect.STATE_WORLD)
         {
             int num = selectWorld.selectChara.index+1;
             PlayerPrefs.SetInt("DEFINE_CLEAR_" + num + "_" + 1, 0);
@@ -75,11 +75,11 @@ public class SelectDebug : MonoBehaviour
             PlayerPrefs.SetInt("DEFINE_CLEAR_" + num + "_" + 8 + "_WORK", 0);
         }
         //ステージ閉じ
-        if (stageSelect.State == 1)
+        if (stageSelect.State == StageSelect.STATE_AREA)
         {
             int num = selectWorld.selectChara.index+1;
-            int num2 = selectArea[selectWorld.selectChara.index].selectChara.index+1;
-            for (int i = num2; i <= 8; i++)
+            int stage = selectArea[selectWorld.selectChara.index].selectChara.index+1;
+            for (int i = stage; i <= 8; i++)
             {
                 PlayerPrefs.SetInt("DEFINE_CLEAR_" + num + "_" + i, 0);
                 PlayerPrefs.SetInt("DEFINE_SCORE_" + num + "_" + i, 0);
