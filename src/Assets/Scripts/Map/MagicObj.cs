@@ -15,7 +15,7 @@ public class MagicObj : MonoBehaviour {
 	void Start () {
 		trackingTime = SPEED/25;
 		hitFlg = false;
-		PlayerOb = (this.transform.parent.GetComponent<MapParts>() as MapParts).player.gameObject;
+		PlayerOb = this.transform.parent.GetComponent<MapParts>().player.gameObject;
 		vec = Vector3.zero;
 		attackParticle = Instantiate(attackEffect,transform.position,Quaternion.identity) as GameObject;
 		attackParticle.transform.parent = transform;
