@@ -305,11 +305,11 @@ public class MapManager : MonoBehaviour {
 
 		SelectAreaNo = PlayerPrefs.GetInt("SELECT_AREA", 0);
 
-		if( SelectAreaNo == 7 ){	//エンドレスステージかどうか
+		if( SelectAreaNo == Define.AREA_ENDLESS ){	//エンドレスステージかどうか
 
 			endlessFlg = true; //エンドレスのフラグｏｎ
 
-		} else if( SelectAreaNo == 8 ){
+		} else if( SelectAreaNo == Define.AREA_BONUS ){
 
 			bonusFlg = true; //ボーナスステージのフラグｏｎ
 
@@ -320,7 +320,7 @@ public class MapManager : MonoBehaviour {
 		{
 			int i = 0; //最初は０
 
-			MapWordNo = 7;								//親で決めたマップをロードする
+			MapWordNo = Define.AREA_ENDLESS;								//親で決めたマップをロードする
 
 			//リストの数決め
 			MapeasyParsList = new MapParts[EndlessEasyMapList.Length];
@@ -356,7 +356,7 @@ public class MapManager : MonoBehaviour {
 
 			int i = 0; //最初は０
 			
-			MapWordNo = 8;								//親で決めたマぷをロードする
+			MapWordNo = Define.AREA_BONUS;								//親で決めたマぷをロードする
 			
 			//リストの数決め
 			BonusPartsList = new MapParts[BonusMapList.Length];
@@ -390,7 +390,7 @@ public class MapManager : MonoBehaviour {
 			
             player.SetReDistance (MapeasyParsList.Length);
 
-			if( MapWordNo == 1 && PlayerPrefs.GetInt("SELECT_STAGE", 0) == 1 ){
+			if( MapWordNo == Define.AREA_FOREST && PlayerPrefs.GetInt("SELECT_STAGE", 0) == Define.STAGE_1 ){
 				rival.gameObject.SetActive(false);
 				rivalFlg = false;
 			} else {
@@ -606,7 +606,7 @@ public class MapManager : MonoBehaviour {
 
         int num = 0; 
 
-        if (MapWordNo == 8){
+        if (MapWordNo == Define.AREA_BONUS){
             num = 11;
         } else {
             num = StageMapList[StageNum].Length;
