@@ -18,7 +18,7 @@ public class Arrow : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		if(PlayerPrefs.GetInt("SELECT_AREA")==4) {
+		if(PlayerPrefs.GetInt("SELECT_AREA")==Define.AREA_CAVE) {
 			Destroy(this.gameObject);
 		}
 		

@@ -26,7 +26,7 @@ public class Star : MonoBehaviour {
 		MainSp = GetComponent<tk2dSprite>();
 		
 		int area = PlayerPrefs.GetInt( "SELECT_AREA", 0 );
-		if( area == 7 ) {
+		if( area == Define.AREA_ENDLESS ) {
 			if( gameObject.tag == "BigStar" ) {
 				MainSp.SetSprite("point04");
 			}else {
