@@ -33,7 +33,7 @@ public class EnemyAttack : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(transform.position.x <= PlayerOb.transform.position.x
-		|| player.PlayerState == 2)
+		|| player.PlayerState == Player.STATE_RESULT)
 		{
 			attackFlg = false;
 		}
