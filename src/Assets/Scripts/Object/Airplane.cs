@@ -22,7 +22,7 @@ public class Airplane : MonoBehaviour {
 		Move.x = 500.0f;
 		
 		Move.y = Move.z = 0.0f;
-		State = 0;
+		State = STATE_STOP;
 		
 		ParticleStPos = particleOb.transform.localPosition;
 		
