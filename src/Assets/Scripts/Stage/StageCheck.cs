@@ -37,7 +37,7 @@ public class StageCheck : MonoBehaviour
 
 		
 		int beforeStage = selectStage - 1;
-		if(selectStage != 1)
+		if(selectStage != Define.STAGE_1)
 		{
 			if(PlayerPrefs.GetInt("DEFINE_CLEAR_" + selectArea.selectArea + "_" + beforeStage, 0) == 0)
 			{
