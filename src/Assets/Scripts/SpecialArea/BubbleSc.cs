@@ -9,7 +9,7 @@ public class BubbleSc : MonoBehaviour {
 	private Vector3 AnglarMove;
 	private GameObject PlayerOb;
 	
-	private bool flg;
+	private bool breakFlg;
 
 
 	// Use this for initialization
@@ -44,7 +44,7 @@ public class BubbleSc : MonoBehaviour {
 			Destroy(this.gameObject);
 		}
 		
-		if(flg){
+		if(breakFlg){
 			if(transform.localScale.x<=1.3f){
 				Vector3 Scale = transform.localScale;
 				Scale.x+=0.1f;
@@ -58,7 +58,7 @@ public class BubbleSc : MonoBehaviour {
 	
 	void	OnCollisionEnter( Collision collision ) {
 		if(collision.gameObject.tag=="Needle") {
-			if(!flg) {
+			if(!breakFlg) {
 				SetBubbleDestroy();
 				
 				// シャボン玉割れるSE
@@ -68,6 +68,6 @@ public class BubbleSc : MonoBehaviour {
 	}
 	
 	public void SetBubbleDestroy() {
-		flg = true;
+		breakFlg = true;
 	}
 }
