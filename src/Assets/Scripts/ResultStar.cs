@@ -53,8 +53,8 @@ public class ResultStar : MonoBehaviour {
 			starList[i].SetActive (false);
 		}
 		
-		area = (int)PlayerPrefs.GetInt ("SELECT_AREA");
-		stage = (int)PlayerPrefs.GetInt ("SELECT_STAGE");
+		area = PlayerPrefs.GetInt ("SELECT_AREA");
+		stage = PlayerPrefs.GetInt ("SELECT_STAGE");
 		
 		if(area == 1) {
 			if(stage == 1) {

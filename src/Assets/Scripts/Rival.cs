@@ -43,7 +43,7 @@ public class Rival : MonoBehaviour {
 		rivalspname = spname.Substring(0,length - 1);
 
 		//サバンナだけ小ちゃいよ！
-		if((int)PlayerPrefs.GetInt("SELECT_AREA") == 6) {
+		if(PlayerPrefs.GetInt("SELECT_AREA") == 6) {
 			transform.localScale = new Vector3(0.75f,0.75f,1.0f);
 			gameObject.GetComponent<CapsuleCollider>().radius = 4.8f;
 		}
@@ -125,7 +125,7 @@ public class Rival : MonoBehaviour {
 		if(transform.position.x < (playerPos.x - 20 )){
 			
 			playerPos.x = playerPos.x - 20;
-			if( (int)PlayerPrefs.GetInt("SELECT_AREA") == 3 ) {
+			if( PlayerPrefs.GetInt("SELECT_AREA") == 3 ) {
 				playerPos.y = 26;
 			} else {
 				playerPos.y = 17.5f;

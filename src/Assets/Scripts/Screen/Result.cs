@@ -293,7 +293,7 @@ public class Result : MonoBehaviour {
 
             // ステートを設定
             mDelayTime = 1.0f;
-            State = (int)STATE_FADE_IN;
+            State = STATE_FADE_IN;
             mResultState = StateGameClearDirection;
 
             AudioManager.Instance.SePlay( AudioManager.SE_INDEX.RESULT_CLEAR, false, 0.0f, 1.0f, 1.0f );
@@ -317,7 +317,7 @@ public class Result : MonoBehaviour {
 
             mDelayTime *= 1.5f;
 
-            State = (int)STATE_TITLE_SET;
+            State = STATE_TITLE_SET;
             mResultBack.ColorA = 0.0f;
             star1.ColorA = 0.0f;
             star2.ColorA = 0.0f;
@@ -342,7 +342,7 @@ public class Result : MonoBehaviour {
 
             mDelayTime *= 1.5f;
 
-            State = (int)STATE_TITLE_SET;
+            State = STATE_TITLE_SET;
             mResultBack.ColorA = 0.0f;
             star1.ColorA = 0.0f;
             star2.ColorA = 0.0f;
@@ -369,7 +369,7 @@ public class Result : MonoBehaviour {
 
             mDelayTime *= 1.5f;
 
-            State = (int)STATE_TITLE_SET;
+            State = STATE_TITLE_SET;
             mResultState = StateBossLoseDirection;
 
             break;
@@ -411,10 +411,10 @@ public class Result : MonoBehaviour {
         {
 
             //今回のスコアのほうが大きいならスコアを置き換える
-            if (_resultType == RESULT_TYPE.GAME_CLEAR && (int)calcScore > PlayerPrefs.GetInt("DEFINE_SCORE_" + area + "_" + stage, 0))
+            if (_resultType == RESULT_TYPE.GAME_CLEAR && calcScore > PlayerPrefs.GetInt("DEFINE_SCORE_" + area + "_" + stage, 0))
             {
                 //今プレイしてたエリアとステージのスコアを保存
-                PlayerPrefs.SetInt("DEFINE_SCORE_" + area + "_" + stage, (int)calcScore);
+                PlayerPrefs.SetInt("DEFINE_SCORE_" + area + "_" + stage, calcScore);
                 highScoreFlg = true;
             }
         }
@@ -490,7 +490,7 @@ public class Result : MonoBehaviour {
                     star1.ColorA = 1.0f;
                     star2.ColorA = 1.0f;
                     star3.ColorA = 1.0f;
-                    State = (int)STATE_ANIMATION;
+                    State = STATE_ANIMATION;
 
                     // 花火を表示する(スコアが花火なのでスコアの表示を変えたときは移動させる)
                     mFireworksEffectsManager.EffectStart();
@@ -604,7 +604,7 @@ public class Result : MonoBehaviour {
                     star1.ColorA = 1.0f;
                     star2.ColorA = 1.0f;
                     star3.ColorA = 1.0f;
-                    State = (int)STATE_ANIMATION;
+                    State = STATE_ANIMATION;
 
                     // リザルトが表示したのでバナー表示してスキップを表示
                     AdManager.Instance.ShowiMobileBanner( true, AdManager.BANNER_POS.CENTER );
@@ -707,7 +707,7 @@ public class Result : MonoBehaviour {
                     star1.ColorA = 1.0f;
                     star2.ColorA = 1.0f;
                     star3.ColorA = 1.0f;
-                    State = (int)STATE_ANIMATION;
+                    State = STATE_ANIMATION;
 
                     // リザルトが表示したのでバナー表示してスキップを表示
                     AdManager.Instance.ShowiMobileBanner( true, AdManager.BANNER_POS.CENTER );
@@ -863,7 +863,7 @@ public class Result : MonoBehaviour {
                     star1.ColorA = 1.0f;
                     star2.ColorA = 1.0f;
                     star3.ColorA = 1.0f;
-                    State = (int)STATE_ANIMATION;
+                    State = STATE_ANIMATION;
 
                     // リザルトが表示したのでバナー表示してスキップを表示
                     AdManager.Instance.ShowiMobileBanner( true, AdManager.BANNER_POS.CENTER );
