@@ -71,8 +71,7 @@ public class Rival : MonoBehaviour {
 			}
 			speed = (transform.position.x - OldPosition.x) * 100f;
 			if(speed <= DefaultSpeed) {
-				float num = DefaultSpeed;
-				PlayerMove(new Vector3(num, 0, 0), ForceMode.Force );
+				PlayerMove(new Vector3(DefaultSpeed, 0, 0), ForceMode.Force );
 			}
 			
 			OldPosition = transform.position;
@@ -83,8 +82,7 @@ public class Rival : MonoBehaviour {
 			if(mFallTime > 0.0f ) {
 				speed = (transform.position.x - OldPosition.x) * 100f;
 				if(speed <= DefaultSpeed) {
-					float num = DefaultSpeed;
-					PlayerMove(new Vector3(num, 0, 0), ForceMode.Force );
+					PlayerMove(new Vector3(DefaultSpeed, 0, 0), ForceMode.Force );
 				}
 				
 				OldPosition = transform.position;
