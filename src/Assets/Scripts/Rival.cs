@@ -57,11 +57,11 @@ public class Rival : MonoBehaviour {
 		if(PlayerState == STATE_NORMAL) {
 			//player傾斜
 			if(rigidbody.velocity.x > 0.3f && rigidbody.velocity.y > 0) {
-				float num = rigidbody.velocity.y;
-				num = rigidbody.velocity.x + num;
+				float calc = rigidbody.velocity.y;
+				calc = rigidbody.velocity.x + calc;
 				
-				float num2 = rigidbody.velocity.y / num;
-				float Angle = 60.0f * num2;
+				float per = rigidbody.velocity.y / calc;
+				float Angle = 60.0f * per;
 				
 				transform.rotation = Quaternion.Euler(0, 0, Angle);
 			} else if(rigidbody.velocity.x > 0.0f) {
