@@ -9,7 +9,7 @@ public class SeManager : MonoBehaviour
 
 	void Start ()
 	{
-		if(PlayerPrefs.GetInt( "DEFINE_SOUND_SETTINGS" , 0 ) == 0 )
+		if(PlayerPrefs.GetInt( "DEFINE_SOUND_SETTINGS" , Define.SOUND_ON ) == Define.SOUND_ON )
 		{
 			sound_flg = true;
 		} else
@@ -24,7 +24,7 @@ public class SeManager : MonoBehaviour
 	
 	public void  Play_One ()
 	{
-		if(PlayerPrefs.GetInt( "DEFINE_SOUND_SETTINGS" , 0 ) == 0 )
+		if(PlayerPrefs.GetInt( "DEFINE_SOUND_SETTINGS" , Define.SOUND_ON ) == Define.SOUND_ON )
 		{
 			audio.PlayOneShot ( audio_clip );
 		}
