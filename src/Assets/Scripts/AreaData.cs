@@ -27,9 +27,7 @@ public class AreaData : MonoBehaviour
 		
 		starAll = PlayerPrefs.GetInt( "DEFINE_STAR_" + area + "_" + stage, 0 );
 
-			int aInt = area - 1;
-			int sInt = stage - 1;
-			indexWork = aInt * 8 + sInt;
+		indexWork = (area - 1) * 8 + (stage - 1);
 		
 		Invoke ( "SetDataInvoke", delay );
 	}
