@@ -43,7 +43,7 @@ public class Rival : MonoBehaviour {
 		rivalspname = spname.Substring(0,length - 1);
 
 		//サバンナだけ小ちゃいよ！
-		if((int)PlayerPrefs.GetInt("SELECT_AREA") == 6) {
+		if(PlayerPrefs.GetInt("SELECT_AREA") == 6) {
 			transform.localScale = new Vector3(0.75f,0.75f,1.0f);
 			gameObject.GetComponent<CapsuleCollider>().radius = 4.8f;
 		}
@@ -57,11 +57,11 @@ public class Rival : MonoBehaviour {
 		if(PlayerState == STATE_NORMAL) {
 			//player傾斜
 			if(rigidbody.velocity.x > 0.3f && rigidbody.velocity.y > 0) {
-				float num = rigidbody.velocity.y;
-				num = rigidbody.velocity.x + num;
+				float calc = rigidbody.velocity.y;
+				calc = rigidbody.velocity.x + calc;
 				
-				float num2 = rigidbody.velocity.y / num;
-				float Angle = 60.0f * num2;
+				float per = rigidbody.velocity.y / calc;
+				float Angle = 60.0f * per;
 				
 				transform.rotation = Quaternion.Euler(0, 0, Angle);
 			} else if(rigidbody.velocity.x > 0.0f) {
@@ -71,8 +71,7 @@ public class Rival : MonoBehaviour {
 			}
 			speed = (transform.position.x - OldPosition.x) * 100f;
 			if(speed <= DefaultSpeed) {
-				float num = DefaultSpeed;
-				PlayerMove(new Vector3(num, 0, 0), ForceMode.Force );
+				PlayerMove(new Vector3(DefaultSpeed, 0, 0), ForceMode.Force );
 			}
 			
 			OldPosition = transform.position;
@@ -83,8 +82,7 @@ public class Rival : MonoBehaviour {
 			if(mFallTime > 0.0f ) {
 				speed = (transform.position.x - OldPosition.x) * 100f;
 				if(speed <= DefaultSpeed) {
-					float num = DefaultSpeed;
-					PlayerMove(new Vector3(num, 0, 0), ForceMode.Force );
+					PlayerMove(new Vector3(DefaultSpeed, 0, 0), ForceMode.Force );
 				}
 				
 				OldPosition = transform.position;
@@ -125,7 +123,7 @@ public class Rival : MonoBehaviour {
 		if(transform.position.x < (playerPos.x - 20 )){
 			
 			playerPos.x = playerPos.x - 20;
-			if( (int)PlayerPrefs.GetInt("SELECT_AREA") == 3 ) {
+			if( PlayerPrefs.GetInt("SELECT_AREA") == 3 ) {
 				playerPos.y = 26;
 			} else {
 				playerPos.y = 17.5f;
