@@ -84,7 +84,7 @@ static partial class GameScene
         eraser.gameObject.AddComponent<Rigidbody>().useGravity = false;
 
         Piece<Trampoline_Map>("TrampolineMap", "trampoline_map", 10, 2).gameObject.AddComponent<tk2dSpriteAnimator>().defaultClip = "trampoline_map";
-        Piece<Tranpoline_Albelio>("TrampolineAlbelio", "Jump0", 10, 2);
+        Piece<Trampoline_Albelio>("TrampolineAlbelio", "Jump0", 10, 2);
         Piece<CharacterSmall>("CharacterSmall", null, 0, 0);
         Piece<MarutaObj>("Maruta", "maruta", 16, 4, false);
         ArrowFiger finger = Piece<ArrowFiger>("ArrowFiger", "arrow", 8, 2);

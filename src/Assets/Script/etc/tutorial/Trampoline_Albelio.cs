@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class Tranpoline_Albelio : MonoBehaviour
+public class Trampoline_Albelio : MonoBehaviour
 {
 	const float TimeInterval = 0.2f;
 
