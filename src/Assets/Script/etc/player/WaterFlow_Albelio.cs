@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class WatorFlow : MonoBehaviour
+public class WaterFlow_Albelio : MonoBehaviour
 {
 	private float TimeCounter;
 	private int Num;
