@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class BounsFloor : MonoBehaviour
+public class WaterFloor_Albelio : MonoBehaviour
 {
 	// Use this for initialization
 	void Start ()
