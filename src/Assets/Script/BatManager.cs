@@ -9,7 +9,7 @@ public class BatManager : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		if(PlayerPrefs.GetInt("SELECT_AREA",1)!=4){this.gameObject.SetActive(false);}
+		if(PlayerPrefs.GetInt("SELECT_AREA",1)!=Define.AREA_CAVE){this.gameObject.SetActive(false);}
 		intervalTime=Random.Range (3f,4f);
 		manager=this.GetComponent<BatManager>();
 	}

@@ -13,7 +13,7 @@ public class CloudManager : MonoBehaviour {
 	void Start () {
 		//エリアとスタートアニメションしかないステージには一切表示させない。
 		int area = PlayerPrefs.GetInt("SELECT_AREA");
-		if(area!=1&&area!=3&&area!=6){this.gameObject.SetActive(false);}
+		if(area!=Define.AREA_FOREST&&area!=Define.AREA_RIVER&&area!=Define.AREA_TOWN){this.gameObject.SetActive(false);}
 		nextRange=Random.Range(40f,60f);
 		manager=this.GetComponent<CloudManager>();
 	}

@@ -9,7 +9,7 @@ public class Corn : MonoBehaviour
 	// Use this for initialization
 	private void Start ()
 	{
-		if (PlayerPrefs.GetInt("SELECT_AREA")!=5)
+		if (PlayerPrefs.GetInt("SELECT_AREA")!=Define.AREA_SAD)
 		{
 			gameObject.SetActive(false);
 		}

@@ -9,7 +9,7 @@ public class FishManager : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		if(PlayerPrefs.GetInt("SELECT_AREA",1)!=8){this.gameObject.SetActive(false);}
+		if(PlayerPrefs.GetInt("SELECT_AREA",1)!=Define.AREA_BONUS){this.gameObject.SetActive(false);}
 		intervalTime=Random.Range (3f,4f);
 		manager=this.GetComponent<FishManager>();
 	}

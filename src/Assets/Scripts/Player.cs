@@ -131,7 +131,7 @@ public class Player : MonoBehaviour
         foot.PositionSpecified(CharaStatus.StatusTable[CharaData].smoke_offset);
 
         Debug.Log("これが今回のステージナンバー" + PlayerPrefs.GetInt("SELECT_AREA"));
-		if (PlayerPrefs.GetInt ("SELECT_AREA") != 6) {
+		if (PlayerPrefs.GetInt ("SELECT_AREA") != Define.AREA_TOWN) {
 			SetCollider (false);
 		} else {
 			SetCollider (true);
@@ -737,7 +737,7 @@ public class Player : MonoBehaviour
     {
         int area = PlayerPrefs.GetInt("SELECT_AREA");
 
-        if (area != 5)
+        if (area != Define.AREA_SAD)
         {
             return;
         }

@@ -24,12 +24,12 @@ public class RivalBalloon : MonoBehaviour
 
 	void Start ()
 	{
-		if(PlayerPrefs.GetInt("SELECT_STAGE",1)!=8)
+		if(PlayerPrefs.GetInt("SELECT_STAGE",1)!=Define.STAGE_8)
 		{
 			this.gameObject.SetActive(false);
 		}else
 		{
-			if(PlayerPrefs.GetInt("SELECT_AREA",1)==7||PlayerPrefs.GetInt("SELECT_AREA",1)==8)
+			if(PlayerPrefs.GetInt("SELECT_AREA",1)==Define.AREA_ENDLESS||PlayerPrefs.GetInt("SELECT_AREA",1)==Define.AREA_BONUS)
 			{
 				this.gameObject.SetActive(false);
 			}

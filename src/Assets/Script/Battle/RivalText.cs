@@ -4,12 +4,12 @@ public class RivalText : MonoBehaviour {
 	public GameObject frame;
 	// Use this for initialization
 	void Start () {
-		if(PlayerPrefs.GetInt("SELECT_STAGE",1)!=8)
+		if(PlayerPrefs.GetInt("SELECT_STAGE",1)!=Define.STAGE_8)
 		{
 			frame.SetActive(false);
 		}else
 		{
-			if(PlayerPrefs.GetInt("SELECT_AREA",1)==7||PlayerPrefs.GetInt("SELECT_AREA",1)==8)//エンドレスもダメ!!
+			if(PlayerPrefs.GetInt("SELECT_AREA",1)==Define.AREA_ENDLESS||PlayerPrefs.GetInt("SELECT_AREA",1)==Define.AREA_BONUS)//エンドレスもダメ!!
 			{
 				frame.SetActive(false);
 			}

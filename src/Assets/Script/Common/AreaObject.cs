@@ -16,31 +16,31 @@ public class AreaObject : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		var area =PlayerPrefs.GetInt("SELECT_AREA",1);
-		if(area==1&&!forest)
+		if(area==Define.AREA_FOREST&&!forest)
 		{
 			 this.gameObject.SetActive(false);
 		}
-		if(area==3&&!river)
+		if(area==Define.AREA_RIVER&&!river)
 		{
 			this.gameObject.SetActive(false);
 		}
-		if(area==2&&!snow)
+		if(area==Define.AREA_SNOW&&!snow)
 		{
 			this.gameObject.SetActive(false);
 		}
-		if(area==4&&!cave)
+		if(area==Define.AREA_CAVE&&!cave)
 		{
 			this.gameObject.SetActive(false);
 		}
-		if(area==6&&!town)
+		if(area==Define.AREA_TOWN&&!town)
 		{
 			this.gameObject.SetActive(false);
 		}
-		if(area==7&&!endless)
+		if(area==Define.AREA_ENDLESS&&!endless)
 		{
 			this.gameObject.SetActive(false);
 		}
-		if(area==8&&!bonus)
+		if(area==Define.AREA_BONUS&&!bonus)
 		{
 			this.gameObject.SetActive(false);
 		}

@@ -30,12 +30,12 @@ public class DispStage : MonoBehaviour {
 		}
 		Debug.Log(area+"これが新のエリアナンバーだ!!");
 		//エンドレスステージはステージ表示に代わりに∞が表示される。
-		if(area==7)
+		if(area==Define.AREA_ENDLESS)
 		{
 			stageObject.SetActive(false);
 			endlessObject.SetActive(true);
 			bonusObject.SetActive(false);
-		}else if(area==8)
+		}else if(area==Define.AREA_BONUS)
 		{
 			stageObject.SetActive(false);
 			endlessObject.SetActive(false);

@@ -7,7 +7,7 @@ public class WaterFloor_Albelio : MonoBehaviour
 	{
         int selectarea = PlayerPrefs.GetInt("SELECT_AREA", 0);
 
-        if (selectarea == 8)
+        if (selectarea == Define.AREA_BONUS)
         {
             gameObject.transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y, 1);
         }

@@ -47,9 +47,9 @@ public class GoalChara : MonoBehaviour
 		}
 
 		string rivalName = string.Empty;
-		if (PlayerPrefs.GetInt("SELECT_AREA")!=1||PlayerPrefs.GetInt("SELECT_STAGE")!=1)
+		if (PlayerPrefs.GetInt("SELECT_AREA")!=Define.AREA_FOREST||PlayerPrefs.GetInt("SELECT_STAGE")!=Define.STAGE_1)
 		{
-            if (PlayerPrefs.GetInt("SELECT_AREA", 0) != 8)
+            if (PlayerPrefs.GetInt("SELECT_AREA", 0) != Define.AREA_BONUS)
             {
 				GameObject rival = GameObject.FindWithTag("Rival");
 				rivalName = rival.GetComponent<Rival>().rivalspname;
