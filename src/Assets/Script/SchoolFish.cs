@@ -19,7 +19,7 @@ public class SchoolFish : MonoBehaviour {
 	// Update is called once per frame
 	void FixedUpdate () {
 	
-		if(manager.player.PlayerState==1)
+		if(manager.player.PlayerState==Player.STATE_NORMAL)
 		{
 			this.transform.localPosition=new Vector3(this.transform.localPosition.x+speed+(manager.player.GetSpeed()*0.003f),defaultY +Mathf.PingPong(Time.time*time,y),this.transform.localPosition.z);
 		}else
