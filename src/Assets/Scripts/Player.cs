@@ -1026,11 +1026,11 @@ public class Player : MonoBehaviour
 
             if (EndLessFlg == true)
             {
-                Distance = distance_max / MAGNET_TIME;
+                Distance = distance_max / 10;
             }
             else
             {
-                Distance = (ReDistance - distance_max) / MAGNET_TIME - 3.0f;
+                Distance = (ReDistance - distance_max) / 10 - 3.0f;
                 if (Distance < 0.0f)
                 {
                     Distance = 0f;
