@@ -7,8 +7,8 @@ public class Icicle : MonoBehaviour
 	private GameObject ParentOb;
 	private Vector3 vec;
 	private Vector3 vec2;
-	private float f1 = 1.2f;
-	private float f2;
+	private float shakeWidth = 1.2f;
+	private float defaultX;
 	private bool icicle_flg = true;
 	public GameObject lcicleOb;
 
@@ -19,7 +19,7 @@ public class Icicle : MonoBehaviour
 		PlayerOb = transform.parent.parent.GetComponent<MapParts>().player.gameObject;
 		ParentOb = transform.parent.gameObject;
 		vec = lcicleOb.transform.position;
-		f2 = vec.x;
+		defaultX = vec.x;
 	}
 	
 	// Update is called once per frame
@@ -42,11 +42,11 @@ public class Icicle : MonoBehaviour
 				if(icicle_flg){
 					vec2.x += 0.2f;
 					lcicleOb.transform.position = vec2;
-                    if(f2 + f1 < vec2.x)icicle_flg = false;
+                    if(defaultX + shakeWidth < vec2.x)icicle_flg = false;
 				}else{
 					vec2.x -= 0.2f;
 					lcicleOb.transform.position = vec2;
-                    if (vec2.x < f2 - f1)icicle_flg = true;
+                    if (vec2.x < defaultX - shakeWidth)icicle_flg = true;
 				}
 			}
 			
