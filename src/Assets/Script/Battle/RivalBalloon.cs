@@ -45,8 +45,7 @@ public class RivalBalloon : MonoBehaviour
 		}
 		
 		distance = (rival.transform.position.x - player.transform.position.x)*0.1f;
-		var s = Mathf.Abs((int)distance) + "m";
-		backDistanceText.text  = frontDistanceText.text = s;
+		backDistanceText.text  = frontDistanceText.text = Mathf.Abs((int)distance) + "m";
 		
 		//プレイヤーが前にいる時は前にフレームを持ってくる
 		if(distance > 13f)
