@@ -280,8 +280,7 @@ public class Player : MonoBehaviour
 				SmallFlg = false;
 				SetCollider();
 				SmallTime = 0.0f;
-				Vector3 s_size    = NormalPlayerSize;
-				transform.localScale = s_size;
+				transform.localScale = NormalPlayerSize;
 				ShieldOb.transform.localScale = Vector3.one * CharaStatus.StatusTable[CharaData].shield_size;
 			    ShieldPS.startSize = ShieldEffSize * CharaStatus.StatusTable[CharaData].shield_size;
 
@@ -956,8 +955,7 @@ public class Player : MonoBehaviour
 
     public void PlayerSmallApply()
     {
-        Vector3 s_size = SmallPlayerSize;
-        transform.localScale = s_size;
+        transform.localScale = SmallPlayerSize;
     }
 
     public void StartPointInvoke10()
