@@ -152,8 +152,7 @@ public class Player : MonoBehaviour
 
 		string spriteId = GetComponent<tk2dSprite> ().CurrentSprite.name;
 		Debug.Log (spriteId);
-		int arrayNum = spriteId.Length;
-		playerspname = spriteId.Substring (0, arrayNum - 1);
+		playerspname = spriteId.Substring (0, spriteId.Length - 1);
 	}
 
 	public void SetCollider(bool small_flg = false){
