@@ -1,13 +1,13 @@
 using UnityEngine;
 
-public class BounsFloor : MonoBehaviour
+public class WaterFloor_Albelio : MonoBehaviour
 {
 	// Use this for initialization
 	void Start ()
 	{
         int selectarea = PlayerPrefs.GetInt("SELECT_AREA", 0);
 
-        if (selectarea == 8)
+        if (selectarea == Define.AREA_BONUS)
         {
             gameObject.transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y, 1);
         }

@@ -131,7 +131,7 @@ public class Player : MonoBehaviour
         foot.PositionSpecified(CharaStatus.StatusTable[CharaData].smoke_offset);
 
         Debug.Log("これが今回のステージナンバー" + PlayerPrefs.GetInt("SELECT_AREA"));
-		if (PlayerPrefs.GetInt ("SELECT_AREA") != 6) {
+		if (PlayerPrefs.GetInt ("SELECT_AREA") != Define.AREA_TOWN) {
 			SetCollider (false);
 		} else {
 			SetCollider (true);
@@ -152,8 +152,7 @@ public class Player : MonoBehaviour
 
 		string spriteId = GetComponent<tk2dSprite> ().CurrentSprite.name;
 		Debug.Log (spriteId);
-		int arrayNum = spriteId.Length;
-		playerspname = spriteId.Substring (0, arrayNum - 1);
+		playerspname = spriteId.Substring (0, spriteId.Length - 1);
 	}
 
 	public void SetCollider(bool small_flg = false){
@@ -280,8 +279,7 @@ public class Player : MonoBehaviour
 				SmallFlg = false;
 				SetCollider();
 				SmallTime = 0.0f;
-				Vector3 s_size    = NormalPlayerSize;
-				transform.localScale = s_size;
+				transform.localScale = NormalPlayerSize;
 				ShieldOb.transform.localScale = Vector3.one * CharaStatus.StatusTable[CharaData].shield_size;
 			    ShieldPS.startSize = ShieldEffSize * CharaStatus.StatusTable[CharaData].shield_size;
 
@@ -737,7 +735,7 @@ public class Player : MonoBehaviour
     {
         int area = PlayerPrefs.GetInt("SELECT_AREA");
 
-        if (area != 5)
+        if (area != Define.AREA_SAD)
         {
             return;
         }
@@ -956,8 +954,7 @@ public class Player : MonoBehaviour
 
     public void PlayerSmallApply()
     {
-        Vector3 s_size = SmallPlayerSize;
-        transform.localScale = s_size;
+        transform.localScale = SmallPlayerSize;
     }
 
     public void StartPointInvoke10()
@@ -1026,11 +1023,11 @@ public class Player : MonoBehaviour
 
             if (EndLessFlg == true)
             {
-                Distance = distance_max / MAGNET_TIME;
+                Distance = distance_max / 10;
             }
             else
             {
-                Distance = (ReDistance - distance_max) / MAGNET_TIME - 3.0f;
+                Distance = (ReDistance - distance_max) / 10 - 3.0f;
                 if (Distance < 0.0f)
                 {
                     Distance = 0f;
