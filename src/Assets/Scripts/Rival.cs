@@ -39,11 +39,10 @@ public class Rival : MonoBehaviour {
 		Debug.Log(spname);
 
 		//キャラ名切り出し
-		int length = spname.Length;
-		rivalspname = spname.Substring(0,length - 1);
+		rivalspname = spname.Substring(0,spname.Length - 1);
 
 		//サバンナだけ小ちゃいよ！
-		if(PlayerPrefs.GetInt("SELECT_AREA") == 6) {
+		if(PlayerPrefs.GetInt("SELECT_AREA") == Define.AREA_TOWN) {
 			transform.localScale = new Vector3(0.75f,0.75f,1.0f);
 			gameObject.GetComponent<CapsuleCollider>().radius = 4.8f;
 		}
@@ -123,7 +122,7 @@ public class Rival : MonoBehaviour {
 		if(transform.position.x < (playerPos.x - 20 )){
 			
 			playerPos.x = playerPos.x - 20;
-			if( PlayerPrefs.GetInt("SELECT_AREA") == 3 ) {
+			if( PlayerPrefs.GetInt("SELECT_AREA") == Define.AREA_RIVER ) {
 				playerPos.y = 26;
 			} else {
 				playerPos.y = 17.5f;
