@@ -637,9 +637,9 @@ public class AdManager : MonoBehaviour
                 if (result == UADE.ShowResult.Finished)
                 {
                     Debug.Log("UnityAds 再生終了");
-                    int _point = PlayerPrefs.GetInt("GAME_PLAY_POINT", 0) + 100;
+                    int _point = PlayerPrefs.GetInt("GAME_PLAY_POINT", 0) + Define.POINT_MOVIE_AD;
                     PlayerPrefs.SetInt("GAME_PLAY_POINT", _point);
-                    PointGetManager.Instance.Show(100);
+                    PointGetManager.Instance.Show(Define.POINT_MOVIE_AD);
                     PlayerPrefs.SetInt("MOVIE_AD_FLG", 1);
                     DateTime nowTime = DateTime.Now; //現在時間取り出し
                     PlayerPrefs.SetString("MOVIE_AD_SAVE_TIME", nowTime.ToBinary().ToString());
@@ -756,7 +756,7 @@ public class AdManager : MonoBehaviour
             DateTime save = DateTime.FromBinary(Convert.ToInt64(PlayerPrefs.GetString("MOVIE_AD_SAVE_TIME")));	//保存時間取り出し
             DateTime load = DateTime.Now; //現在時間取り出し
             TimeSpan left = (load - save);
-            if (left.TotalSeconds >= 60)
+            if (left.TotalSeconds >= Define.MOVIE_TIME_SPAN)
             {
                 PlayerPrefs.SetInt("MOVIE_AD_FLG", 0);
                 PlayerPrefs.Save();
